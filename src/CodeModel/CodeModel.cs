@@ -48,27 +48,6 @@ namespace ObveVio.CodeModel
    }
 }
 
-#region code view
-
-namespace ObveVio.CodeModel
-{
-   public interface ICodeBaseView
-   {
-      ICodeBase CodeBase { get; }
-
-      bool Contains( ICodeElement codeElement );
-      ICodeBaseView CreateSubView( Predicate<ICodeElement> predicate );
-
-      IEnumerable<IProject> Projects { get; }
-      IEnumerable<IPackage> Packages { get; }
-      IEnumerable<IType> Types { get; }
-      IEnumerable<IMethod> Methods { get; }
-      IEnumerable<IField> Fields { get; }
-   }
-}
-
-#endregion
-
 namespace ObveVio.CodeModel
 {
    /// <summary>
@@ -132,6 +111,64 @@ namespace ObveVio.CodeModel
       IEnumerable<TNumeric> Values { get; }
       TNumeric? MinValue { get; }
       TNumeric? MaxValue { get; }
+   }
+}
+
+#endregion
+
+#region usage
+
+namespace ObveVio.CodeModel
+{
+   /// <summary>
+   /// An element that holds other elements (a project, a package).
+   /// </summary>
+   public interface ICodeElementParent : ICodeElement
+   {
+   }
+
+   /// <summary>
+   /// An element that other elements can use.
+   /// </summary>
+   public interface IUsed : ICodeElement
+   {
+      bool IsUsedBy( ICodeElement codeElementUser );
+      bool IsUsedByProject( IProject projectUser );
+      bool IsUsedByPackage( IPackage packageUser );
+      bool IsUsedByType( IType typeUser );
+      bool IsUsedByMethod( IMethod methodUser );
+   }
+
+   /// <summary>
+   /// An element that can use other elements.
+   /// </summary>
+   public interface IUser : ICodeElement
+   {
+      bool IsUsing( ICodeElement codeElementUsed );
+      bool IsUsingProject( IProject projectUsed );
+      bool IsUsingPackage( IPackage packageUsed );
+      bool IsUsingType( IType typeUsed );
+      bool IsUsingMethod( IMethod methodUsed );
+      bool IsUsingField( IField fieldUsed );
+
+      bool IsExcludedFromCoverage { get; }
+      ushort? Level { get; }
+   }
+
+   public enum Visibility
+   {
+      Public,
+      Private,
+      Internal,
+      Protected,
+      ProtectedAndInternal,
+      ProtectedOrInternal,
+   }
+
+   public enum SourceFileLanguage
+   {
+      Unknown,
+      CSharp,
    }
 }
 
@@ -324,6 +361,87 @@ namespace ObveVio.CodeModel
       bool IsMethod { get; }
       bool IsField { get; }
       bool IsType { get; }
+   }
+}
+
+#endregion
+
+#region itype
+
+namespace ObveVio.CodeModel
+{
+   public interface IType : ISimpleNamed, ICodeContainer, IMember, IAnnotationTarget, IUsed,
+                            IUser, ICodeElement, ICodeNode<IType>
+   {
+      IEnumerable<IType> TypesUsed { get; }
+      IEnumerable<IType> TypesUsingMe { get; }
+      bool? ContainsMethodDependencyCycle { get; }
+
+      IEnumerable<IType> DirectNestedTypes { get; }
+      IEnumerable<IType> NestedTypes { get; }
+
+      IEnumerable<IMethod> Constructors { get; }
+      IEnumerable<IMethod> Methods { get; }
+      IEnumerable<IMethod> MethodsAndContructors { get; }
+      IEnumerable<IField> Fields { get; }
+      IEnumerable<IMember> Members { get; }
+      IMethod ClassConstructor { get; }
+      IEnumerable<IMethod> StaticMethods { get; }
+      IEnumerable<IField> StaticFields { get; }
+      IEnumerable<IMember> StaticMembers { get; }
+      IEnumerable<IMethod> InstanceMethods { get; }
+      IEnumerable<IMethod> InstanceMethodsAndContructors { get; }
+      IEnumerable<IField> InstanceFields { get; }
+      IEnumerable<IMember> InstanceMembers { get; }
+
+      IType BaseClass { get; }
+      IEnumerable<IType> BaseClasses { get; }
+      bool DeriveFrom( IType baseClass );
+      ushort? DepthOfDeriveFrom( IType baseClass );
+      IEnumerable<IType> DirectDerivedTypes { get; }
+      IEnumerable<IType> DerivedTypes { get; }
+
+      bool Implement( IType @interface );
+      IEnumerable<IType> InterfacesImplemented { get; }
+      IEnumerable<IType> TypesThatImplementMe { get; }
+
+      //metrics
+      uint? CyclomaticComplexity { get; }
+      uint? BCCyclomaticComplexity { get; }
+      ushort? NbMethods { get; }
+      ushort? NbFields { get; }
+      ushort? SizeOfInst { get; }
+      ushort? DepthOfInheritance { get; }
+      ushort? NbChildren { get; }
+      /// <summary>
+      /// NbInterfacesImplemented and NbTypesUsingMe are never null, unlike the other counts here.
+      /// </summary>
+      ushort NbInterfacesImplemented { get; }
+      uint? NbTypesUsed { get; }
+      uint NbTypesUsingMe { get; }
+      ushort? ABT { get; }
+      float? Rank { get; }
+      float? LCOM { get; }
+      float? LCOMHS { get; }
+
+      bool IsGeneric { get; }
+      bool IsAbstract { get; }
+      bool IsClass { get; }
+      bool IsStructure { get; }
+      bool IsEnumeration { get; }
+      bool IsInterface { get; }
+      bool IsDelegate { get; }
+      bool IsExceptionClass { get; }
+      bool IsAnnotationClass { get; }
+      bool IsFinal { get; }
+      bool IsNested { get; }
+      bool IsSerializable { get; }
+      bool IsUsingBoxing { get; }
+      bool IsUsingUnboxing { get; }
+      bool IsUsingPointers { get; }
+      bool IsUsingPinning { get; }
+      bool HasFinalizer { get; }
+      bool IsImmutable { get; }
    }
 }
 

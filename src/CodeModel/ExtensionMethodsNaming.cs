@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using ObveVio.CodeModel.Misc;
 using ObveVio.ReservedLowLevel;
 
 namespace ObveVio.CodeModel

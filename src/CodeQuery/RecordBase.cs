@@ -17,6 +17,13 @@ namespace ObveVio.CodeQuery
             m_UntypedValue = untypedValue;
             m_RecordCellType = recordCellType;
         }
+
+        /// <summary>
+        /// A cell with no value, of kind Unknow.
+        /// </summary>
+        internal RecordCellValue() : this(null, RecordCellType.Unknow)
+        {
+        }
     }
 
     public abstract class RecordBase

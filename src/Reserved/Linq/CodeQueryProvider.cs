@@ -23,13 +23,13 @@ namespace ObveVio.Reserved.Linq
 
         public override Object Execute(Expression expression)
         {
-            // Visits the expression and prints the visitor. It always returns an empty Object
-            // array, whatever the query.
+            // Visits the expression and prints the visitor. It returns an empty array of the
+            // query's element type, so enumerating a typed query yields no element.
             CodeQueryExpressionVisitor v = new CodeQueryExpressionVisitor();
             v.Visit(expression);
             Console.WriteLine(v);
 
-            return new Object[0];
+            return Array.CreateInstance(TypeHelper.GetElementType(expression.Type), 0);
         }
 
         public override String GetQueryText(Expression expression)

@@ -53,7 +53,7 @@ namespace ObveVio.Reserved.Linq
         }
 
 
-        static class TypeHelper
+        internal static class TypeHelper
         {
             internal static Type GetElementType(Type seqType)
             {
