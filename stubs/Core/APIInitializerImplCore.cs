@@ -1,0 +1,23 @@
+// Stand-in for the product's engine: the core initializer, which hands the API its managers and
+// the implementations behind its extension methods.
+using ObveVio;
+using ObveVio.Analysis;
+using ObveVio.CodeModel;
+using ObveVio.CodeQuery;
+using ObveVio.Project;
+
+namespace NDepend.Core
+{
+    internal sealed class APIInitializerImplCore : NDependServicesProvider.IAPIInitializerCore
+    {
+        public IProjectManager ProjectManager => Project.ProjectManager.Instance;
+        public IAnalysisManager AnalysisManager => Analysis.AnalysisManager.Instance;
+        public ExtensionMethodsHelpers.IExtensionMethodsHelpers ExtensionMethodsHelpersImpl => null;
+        public ObveVio.Reserved.CQLinq.ExtensionMethodsCQLinqDependency.IExtensionMethodsCQLinqDependency ExtensionMethodsCQLinqDependencyImpl => null;
+        public ExtensionMethodsProjection.IExtensionMethodsProjection ExtensionMethodsProjectionImpl => null;
+        public ExtensionMethodsNaming.IExtensionMethodsNaming ExtensionMethodsNamingImpl => null;
+        public ExtensionMethodsSequenceUsage.IExtensionMethodsSequenceUsage ExtensionMethodsSequenceUsageImpl => null;
+        public ExtensionMethodsProjectAnalysis.IExtensionMethodsProjectAnalysis ExtensionMethodsProjectAnalysisImpl => null;
+        public ExtensionMethodsQuery.IExtensionMethodsQuery ExtensionMethodsQuery => null;
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Linq;
+using ObveVio.Analysis;
+using ObveVio.CodeModel;
+
+namespace ObveVio.API.Tests
+{
+    /// <summary>
+    /// The fixture assembly, analysed once for the tests that only read its code base.
+    /// </summary>
+    internal static class Analysed
+    {
+        internal static readonly string FixturePath = typeof(Fixture.Services.Registry).Assembly.Location;
+
+        private static readonly Lazy<ICodeBase> s_CodeBase = new Lazy<ICodeBase>(() => new[] { FixturePath }.AnalyzeAssemblies().CodeBase);
+
+        internal static ICodeBase CodeBase => s_CodeBase.Value;
+
+        internal static IType Type(string fullName) => CodeBase.Types.Single(t => t.FullName == fullName);
+
+        internal static IMethod Method(string fullName) => CodeBase.Methods.Single(m => m.FullName == fullName);
+    }
+}
