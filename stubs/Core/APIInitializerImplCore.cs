@@ -12,11 +12,11 @@ namespace NDepend.Core
     {
         public IProjectManager ProjectManager => Project.ProjectManager.Instance;
         public IAnalysisManager AnalysisManager => Analysis.AnalysisManager.Instance;
-        public ExtensionMethodsHelpers.IExtensionMethodsHelpers ExtensionMethodsHelpersImpl => null;
-        public ObveVio.Reserved.CQLinq.ExtensionMethodsCQLinqDependency.IExtensionMethodsCQLinqDependency ExtensionMethodsCQLinqDependencyImpl => null;
-        public ExtensionMethodsProjection.IExtensionMethodsProjection ExtensionMethodsProjectionImpl => null;
-        public ExtensionMethodsNaming.IExtensionMethodsNaming ExtensionMethodsNamingImpl => null;
-        public ExtensionMethodsSequenceUsage.IExtensionMethodsSequenceUsage ExtensionMethodsSequenceUsageImpl => null;
+        public ExtensionMethodsHelpers.IExtensionMethodsHelpers ExtensionMethodsHelpersImpl { get; } = new ExtensionMethods.HelpersImpl();
+        public ObveVio.Reserved.CQLinq.ExtensionMethodsCQLinqDependency.IExtensionMethodsCQLinqDependency ExtensionMethodsCQLinqDependencyImpl { get; } = new ExtensionMethods.CQLinqDependencyImpl();
+        public ExtensionMethodsProjection.IExtensionMethodsProjection ExtensionMethodsProjectionImpl { get; } = new ExtensionMethods.ProjectionImpl();
+        public ExtensionMethodsNaming.IExtensionMethodsNaming ExtensionMethodsNamingImpl { get; } = new ExtensionMethods.NamingImpl();
+        public ExtensionMethodsSequenceUsage.IExtensionMethodsSequenceUsage ExtensionMethodsSequenceUsageImpl { get; } = new ExtensionMethods.SequenceUsageImpl();
         public ExtensionMethodsProjectAnalysis.IExtensionMethodsProjectAnalysis ExtensionMethodsProjectAnalysisImpl => null;
         public ExtensionMethodsQuery.IExtensionMethodsQuery ExtensionMethodsQuery => null;
     }

@@ -38,7 +38,7 @@ namespace NDepend.Core.CodeModel
 
         public IEnumerable<IPackage> ChildPackages => PackageElements;
         public IEnumerable<IType> ChildTypes => PackageElements.SelectMany(p => p.TypeElements);
-        public IEnumerable<IMethod> ChildMethods => ChildTypes.SelectMany(t => t.Methods.Concat(t.Constructors));
+        public IEnumerable<IMethod> ChildMethods => ChildTypes.SelectMany(t => t.MethodsAndContructors);
         public IEnumerable<IField> ChildFields => ChildTypes.SelectMany(t => t.Fields);
 
         public bool? ContainsPackageDependencyCycle => HasCycle(PackageElements, p => p.Used<PackageElement>());
