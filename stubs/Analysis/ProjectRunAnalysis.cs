@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using NDepend.Core.Analysis;
 using NDepend.Core.CodeModel;
+using NDepend.Core.Query;
 using ObveVio.Analysis;
 using ObveVio.Path;
 using ObveVio.Project;
@@ -43,7 +44,7 @@ namespace ObveVio.AnalysisImpl
             progressLog(new ProgressLog(100, "Analysis done"));
             analysisLog(new AnalysisLog(AnalysisLogCategory.Info, "Analysis of " + project.Properties.Name + " done: " +
                                         codeBase.Application.Projects.Count() + " assemblies, " + codeBase.Application.Types.Count() + " types."));
-            return new AnalysisResult(new AnalysisResultRef(project, date), codeBase, null);
+            return new AnalysisResult(new AnalysisResultRef(project, date), codeBase, QuerySetXml.ExtractedFromCode(codeBase));
         }
     }
 }

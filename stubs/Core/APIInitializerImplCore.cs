@@ -18,6 +18,6 @@ namespace NDepend.Core
         public ExtensionMethodsNaming.IExtensionMethodsNaming ExtensionMethodsNamingImpl { get; } = new ExtensionMethods.NamingImpl();
         public ExtensionMethodsSequenceUsage.IExtensionMethodsSequenceUsage ExtensionMethodsSequenceUsageImpl { get; } = new ExtensionMethods.SequenceUsageImpl();
         public ExtensionMethodsProjectAnalysis.IExtensionMethodsProjectAnalysis ExtensionMethodsProjectAnalysisImpl => null;
-        public ExtensionMethodsQuery.IExtensionMethodsQuery ExtensionMethodsQuery => null;
+        public ExtensionMethodsQuery.IExtensionMethodsQuery ExtensionMethodsQuery { get; } = new Query.QueryImpl();
     }
 }

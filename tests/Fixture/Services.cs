@@ -1,8 +1,10 @@
 using Fixture.Shapes;
+using ObveVio.Attributes;
 
 namespace Fixture.Services
 {
     [Marker]
+    [CodeRule("warnif count > 0 from m in Application.Methods where m.IsCalling(\"Fixture.Shapes.IShape.Area()\") select m", IsCriticalRule = true, DisplayListInReport = false)]
     public class Registry
     {
         internal static int s_Count;

@@ -7,6 +7,7 @@ using Xunit;
 
 namespace ObveVio.API.Tests
 {
+    [Collection("Console")]
     public class CodeQueryProviderTests
     {
         [Fact]

@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using Mono.Cecil;
 using Mono.Cecil.Cil;
+using ObveVio.Attributes;
 using ObveVio.Path;
 
 namespace NDepend.Core.CodeModel
@@ -129,8 +130,23 @@ namespace NDepend.Core.CodeModel
 
         private void AddAnnotations(CodeElement element, ICustomAttributeProvider provider)
         {
-            if (provider != null && provider.HasCustomAttributes)
-                element.Annotations.AddRange(provider.CustomAttributes.Select(a => GetType(a.AttributeType)).Where(t => t != null));
+            if (provider == null || !provider.HasCustomAttributes)
+                return;
+            element.Annotations.AddRange(provider.CustomAttributes.Select(a => GetType(a.AttributeType)).Where(t => t != null));
+            foreach (CustomAttribute attribute in provider.CustomAttributes.Where(a => a.AttributeType.FullName == typeof(CodeRuleAttribute).FullName))
+                element.CodeRules.Add(ToCodeRule(attribute, element.UniqueID));
+        }
+
+        /// <summary>
+        /// The CodeRule attribute of the analysed code, built from its arguments and named
+        /// properties, tagging the element that carries it.
+        /// </summary>
+        private static CodeRuleAttribute ToCodeRule(CustomAttribute attribute, int taggedCodeNodeID)
+        {
+            var rule = new CodeRuleAttribute((string)attribute.ConstructorArguments[0].Value) { TaggedCodeNodeID = taggedCodeNodeID };
+            foreach (Mono.Cecil.CustomAttributeNamedArgument property in attribute.Properties)
+                typeof(CodeRuleAttribute).GetProperty(property.Name)?.SetValue(rule, property.Argument.Value);
+            return rule;
         }
 
         private void ReadType(TypeElement type)

@@ -58,6 +58,21 @@ namespace NDepend.Core.CodeModel
             m_UniqueID = NextID();
         }
 
+        private Dictionary<string, List<ICodeElement>> m_ByName;
+
+        /// <summary>
+        /// The elements of that full name, or of that name for projects and packages.
+        /// </summary>
+        internal IReadOnlyList<ICodeElement> Named(string name)
+        {
+            if (m_ByName == null)
+            {
+                IEnumerable<ICodeElement> all = Projects.Concat<ICodeElement>(Packages).Concat(Types).Concat(Methods).Concat(Fields);
+                m_ByName = all.GroupBy(e => e is IMember member ? member.FullName : e.Name).ToDictionary(g => g.Key, g => g.ToList());
+            }
+            return name != null && m_ByName.TryGetValue(name, out List<ICodeElement> elements) ? elements : new List<ICodeElement>();
+        }
+
         internal int NextID()
         {
             return ++m_NextID;

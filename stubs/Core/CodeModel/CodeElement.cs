@@ -22,6 +22,7 @@ namespace NDepend.Core.CodeModel
         private int m_LevelState;
         private ushort? m_Level;
         internal readonly List<TypeElement> Annotations = new List<TypeElement>();
+        internal readonly List<ObveVio.Attributes.CodeRuleAttribute> CodeRules = new List<ObveVio.Attributes.CodeRuleAttribute>();
 
         protected CodeElement(CodeBase codeBase, bool isThirdParty)
         {

@@ -1,0 +1,161 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using ObveVio.Analysis;
+using ObveVio.CodeModel;
+using ObveVio.CodeQuery;
+using Xunit;
+
+namespace ObveVio.API.Tests
+{
+    [Collection("Console")]
+    public class QuerySetTests
+    {
+        private static IGroupOfGroups Extracted() => new[] { Analysed.FixturePath }.AnalyzeAssemblies().QueriesExtractedFromCode;
+
+        private static T WithInput<T>(string input, Func<T> action)
+        {
+            TextReader inBefore = Console.In;
+            TextWriter outBefore = Console.Out;
+            Console.SetIn(new StringReader(input));
+            Console.SetOut(new StringWriter());
+            try
+            {
+                return action();
+            }
+            finally
+            {
+                Console.SetIn(inBefore);
+                Console.SetOut(outBefore);
+            }
+        }
+
+        [Fact]
+        public void QueriesExtractedFromCodeCarryTheAttribute()
+        {
+            IGroup group = Assert.Single(Extracted().ChildGroups);
+            Assert.Equal("Fixture", group.Name);
+            Assert.True(group.IsExtractedFromCode);
+            IQuery query = Assert.Single(group.ChildQueries);
+            Assert.Contains("m.IsUsing(\"Fixture.Shapes.IShape.Area()\")", query.QueryString);
+            Assert.True(query.IsExtractedFromCode && query.IsCriticalRule && query.IsActive && !query.DisplayListInReport);
+            Assert.Same(group, query.Parent);
+
+            IQueryExecutionSuccessResult result = query.QueryString.Compile(Analysed.CodeBase).QueryCompiledSuccess.Execute().SuccessResult;
+            Assert.True(result.IsARuleViolated);
+        }
+
+        [Fact]
+        public void ControllerBuildsAndEditsASet()
+        {
+            IGroupOfGroups set = Extracted();
+            IController controller = set.CreateQueriesController();
+            Assert.Same(set, controller.RootParent);
+            IQuery first = controller.CreateQuery(true, "Application.Types", true, true, false, false);
+            IQuery second = controller.CreateQuery(true, "Application.Methods", true, true, false, false);
+            IGroup group = controller.CreateGroup("Mine", true, true, new[] { first }, null);
+            controller.DoAddGroup(group, set);
+            controller.DoAddQuery(second, group);
+            controller.DoInsertGroup(group, set, 0);
+            controller.DoChangeGroupName(group, "Renamed");
+            controller.DoInsertQuery(second, group, 0);
+
+            Assert.Equal(new[] { "Renamed", "Fixture" }, set.ChildGroups.Select(g => g.Name));
+            Assert.Equal(new[] { second, first }, group.ChildQueries);
+            Assert.Same(set, second.RootParent);
+            Assert.Equal(3, set.AllQueriesRecursive.Count);
+
+            Assert.False(WithInput("n\n", () => controller.MessageBoxToDemandQueryDeletion(first)));
+            Assert.True(WithInput("y\n", () => controller.MessageBoxToDemandGroupDeletion(group)));
+            controller.DoDeleteQuery(first);
+            Assert.Equal(new[] { second }, group.ChildQueries);
+            controller.DoDeleteGroup(group);
+            Assert.Equal(new[] { "Fixture" }, set.ChildGroups.Select(g => g.Name));
+        }
+
+        [Fact]
+        public void ControllerRefusesWhatTheRulesForbid()
+        {
+            IGroupOfGroups set = Extracted();
+            IController controller = set.CreateQueriesController();
+            IGroup extractedGroup = set.GetGroupAt(0);
+            IQuery extracted = extractedGroup.GetQueryAt(0);
+            Assert.False(controller.CanDeleteQuery(extracted, out string reason));
+            Assert.NotNull(reason);
+            Assert.False(controller.CanChangeQueryActivation(extracted, out _));
+            Assert.False(controller.CanChangeGroupName(extractedGroup, out _));
+            Assert.False(controller.CanInsertQueryUnder(extractedGroup, out _));
+            Assert.Throws<InvalidOperationException>(() => controller.DoDeleteGroup(extractedGroup));
+
+            IGroup group = controller.CreateGroup("Mine", true, true, null, null);
+            controller.DoAddGroup(group, set);
+            Assert.True(controller.CanSetGroupName(group, "Other", out _));
+            Assert.False(controller.CanSetGroupName(group, " ", out reason));
+            Assert.Contains("empty", reason);
+        }
+
+        [Fact]
+        public void ObjectsOfAnotherSetAreNotUnderTheRoot()
+        {
+            IController controller = Extracted().CreateQueriesController();
+            IGroupOfGroups other = Extracted();
+            Assert.False(controller.IsUnderRootParent(other.GetGroupAt(0), out string reason));
+            Assert.NotNull(reason);
+            Assert.False(controller.IsUnderRootParent(other.GetGroupAt(0).GetQueryAt(0), out _));
+            Assert.True(controller.IsUnderRootParent(controller.RootParent.GetGroupAt(0), out _));
+            Assert.False(controller.CanInsertGroupUnder(other, out _));
+        }
+
+        [Fact]
+        public void CloneDeepGivesAnEqualSeparateTree()
+        {
+            IGroupOfGroups set = Extracted();
+            IGroupOfGroups clone = set.CloneDeep();
+            IQuery original = set.AllQueriesRecursive.Single();
+            IQuery copy = clone.AllQueriesRecursive.Single();
+            Assert.NotSame(original, copy);
+            Assert.True(copy.EqualsTo(original));
+            Assert.Same(clone, copy.RootParent);
+            copy.SetIsActive(false);
+            Assert.False(copy.EqualsTo(original));
+            Assert.True(original.IsActive);
+        }
+
+        [Fact]
+        public void NotMyCodeQueriesDefineJustMyCode()
+        {
+            IGroupOfGroups set = Extracted();
+            IController controller = set.CreateQueriesController();
+            IGroup group = controller.CreateGroup("JustMyCode", true, true, new[] { controller.CreateQuery(true, "notmycode from t in Application.Types where t.NameLike(\"Builder\") select t", true, true, false, false) }, null);
+            controller.DoAddGroup(group, set);
+
+            ICodeBaseView justMyCode = set.ComputeJustMyCode(Analysed.CodeBase);
+            Assert.False(justMyCode.Contains(Analysed.Type("Fixture.Shapes.Square+Builder")));
+            Assert.True(justMyCode.Contains(Analysed.Type("Fixture.Shapes.Square")));
+
+            IQueryCompiledSuccess query = "from t in JustMyCode.Types select t".Compile(Analysed.CodeBase).QueryCompiledSuccess;
+            Assert.True(query.RelyOnJustMyCode);
+            Assert.Equal(KindOfCodeQueryExpression.JustMyCodeDefinition, group.GetQueryAt(0).QueryString.Compile(Analysed.CodeBase).KindOfCodeQueryExpression);
+            Assert.DoesNotContain(query.Execute(justMyCode).SuccessResult.MatchedCodeElements, e => e.Name == "Square+Builder");
+            Assert.Contains(query.Execute().SuccessResult.MatchedCodeElements, e => e.Name == "Square+Builder");
+        }
+
+        [Fact]
+        public void SetIsWrittenAndReadBack()
+        {
+            IGroupOfGroups set = Extracted();
+            IController controller = set.CreateQueriesController();
+            controller.DoAddGroup(controller.CreateGroup("Mine", false, true, new[] { controller.CreateQuery(true, "from t in Types where t.NbMethods < 3 && t.Name != \"a&b\"\r\nselect t", false, true, true, false) }, null), set);
+            var text = new StringWriter();
+            using (XmlWriter writer = XmlWriter.Create(text))
+                NDepend.Core.Query.QuerySetXml.Write(writer, set);
+            var document = new XmlDocument();
+            document.LoadXml(text.ToString());
+
+            IGroupOfGroups read = NDepend.Core.Query.QuerySetXml.Read(document.DocumentElement);
+            Assert.Equal(set.AllGroupsRecursive.Select(g => (g.Name, g.IsActive, g.IsExtractedFromCode)), read.AllGroupsRecursive.Select(g => (g.Name, g.IsActive, g.IsExtractedFromCode)));
+            Assert.All(set.AllQueriesRecursive.Zip(read.AllQueriesRecursive), pair => Assert.True(pair.First.EqualsTo(pair.Second), pair.Second.QueryString));
+        }
+    }
+}
