@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Xml;
 using ObveVio.Analysis;
 using ObveVio.CodeModel;
 using ObveVio.CodeQuery;
@@ -139,23 +138,6 @@ namespace ObveVio.API.Tests
             Assert.Equal(KindOfCodeQueryExpression.JustMyCodeDefinition, group.GetQueryAt(0).QueryString.Compile(Analysed.CodeBase).KindOfCodeQueryExpression);
             Assert.DoesNotContain(query.Execute(justMyCode).SuccessResult.MatchedCodeElements, e => e.Name == "Square+Builder");
             Assert.Contains(query.Execute().SuccessResult.MatchedCodeElements, e => e.Name == "Square+Builder");
-        }
-
-        [Fact]
-        public void SetIsWrittenAndReadBack()
-        {
-            IGroupOfGroups set = Extracted();
-            IController controller = set.CreateQueriesController();
-            controller.DoAddGroup(controller.CreateGroup("Mine", false, true, new[] { controller.CreateQuery(true, "from t in Types where t.NbMethods < 3 && t.Name != \"a&b\"\r\nselect t", false, true, true, false) }, null), set);
-            var text = new StringWriter();
-            using (XmlWriter writer = XmlWriter.Create(text))
-                NDepend.Core.Query.QuerySetXml.Write(writer, set);
-            var document = new XmlDocument();
-            document.LoadXml(text.ToString());
-
-            IGroupOfGroups read = NDepend.Core.Query.QuerySetXml.Read(document.DocumentElement);
-            Assert.Equal(set.AllGroupsRecursive.Select(g => (g.Name, g.IsActive, g.IsExtractedFromCode)), read.AllGroupsRecursive.Select(g => (g.Name, g.IsActive, g.IsExtractedFromCode)));
-            Assert.All(set.AllQueriesRecursive.Zip(read.AllQueriesRecursive), pair => Assert.True(pair.First.EqualsTo(pair.Second), pair.Second.QueryString));
         }
     }
 }

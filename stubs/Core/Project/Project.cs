@@ -16,17 +16,24 @@ namespace NDepend.Core.Project
         {
             Properties = new ProjectProperties(this, filePath, name, temporaryProjectMode);
             CodeToAnalyze = new ProjectCodeToAnalyze(this);
+            Report = new ProjectReport(this);
+            BaselineDuringAnalysis = new ProjectBaseline(this, ProjectSettings.BaselineDuringAnalysis);
+            BaselineInUI = new ProjectBaseline(this, ProjectSettings.BaselineInUI);
+            Coverage = new ProjectCoverage(this);
+            DisabledWarnings = new ProjectDisabledWarnings(this);
+            SourceFilesRebasing = new ProjectSourceFilesRebasing(this);
+            CodeQueries = new ProjectCodeQueries(this);
         }
 
         public IProjectProperties Properties { get; }
         public IProjectCodeToAnalyze CodeToAnalyze { get; }
-        public IProjectReport Report => throw new NotImplementedException();
-        public IProjectBaseline BaselineDuringAnalysis => throw new NotImplementedException();
-        public IProjectBaseline BaselineInUI => throw new NotImplementedException();
-        public IProjectCoverage Coverage => throw new NotImplementedException();
-        public IProjectDisabledWarnings DisabledWarnings => throw new NotImplementedException();
-        public IProjectSourceFilesRebasing SourceFilesRebasing => throw new NotImplementedException();
-        public IProjectCodeQueries CodeQueries => throw new NotImplementedException();
+        public IProjectReport Report { get; }
+        public IProjectBaseline BaselineDuringAnalysis { get; }
+        public IProjectBaseline BaselineInUI { get; }
+        public IProjectCoverage Coverage { get; }
+        public IProjectDisabledWarnings DisabledWarnings { get; }
+        public IProjectSourceFilesRebasing SourceFilesRebasing { get; }
+        public IProjectCodeQueries CodeQueries { get; }
 
         /// <summary>
         /// The directory of the project file, against which relative paths are read.
@@ -35,7 +42,12 @@ namespace NDepend.Core.Project
 
         internal IAbsoluteDirectoryPath ToAbsolute(IDirectoryPath path)
         {
-            return path as IAbsoluteDirectoryPath ?? (IAbsoluteDirectoryPath)((IRelativePath)path).GetAbsolutePathFrom(Directory);
+            return path as IAbsoluteDirectoryPath ?? (IAbsoluteDirectoryPath)((IRelativePath)path)?.GetAbsolutePathFrom(Directory);
+        }
+
+        internal IAbsoluteFilePath ToAbsolute(IFilePath path)
+        {
+            return path as IAbsoluteFilePath ?? (IAbsoluteFilePath)((IRelativePath)path)?.GetAbsolutePathFrom(Directory);
         }
 
         public IProjectRef GetProjectRef(DateTime dateLastTouched)
@@ -175,5 +187,183 @@ namespace NDepend.Core.Project
 
         public string AssemblyName { get; }
         public string ErrorDescription { get; }
+    }
+
+    internal sealed class ProjectReport : IProjectReport
+    {
+        private readonly Project m_Project;
+        private ReportFormat m_ReportFormat;
+        private ReportSections m_ReportSectionsEnabled = ReportSections.All;
+        private IFilePath m_ReportXslPath;
+        private ReportOptionsFlags m_ReportOptionsFlags;
+
+        internal ProjectReport(Project project)
+        {
+            m_Project = project;
+        }
+
+        /// <summary>
+        /// Report.html in the output directory.
+        /// </summary>
+        public IAbsoluteFilePath ReportFilePath => (m_Project.ToAbsolute(m_Project.Properties.OutputDir) + "/Report.html").ToAbsoluteFilePath();
+        public ReportFormat ReportFormat { get => m_ReportFormat; set => m_Project.Set(ref m_ReportFormat, value, ProjectSettings.Report); }
+        public ReportSections ReportSectionsEnabled { get => m_ReportSectionsEnabled; set => m_Project.Set(ref m_ReportSectionsEnabled, value, ProjectSettings.Report); }
+        public IFilePath ReportXslPath { get => m_ReportXslPath; set => m_Project.Set(ref m_ReportXslPath, value, ProjectSettings.Report); }
+        public ReportOptionsFlags ReportOptionsFlags { get => m_ReportOptionsFlags; set => m_Project.Set(ref m_ReportOptionsFlags, value, ProjectSettings.Report); }
+    }
+
+    internal sealed class ProjectBaseline : IProjectBaseline
+    {
+        private readonly ProjectSettings m_Setting;
+        private bool m_KeepHistoric = true;
+        private BaselineProjectMode m_ProjectMode;
+        private BaselineAnalysisResultMode m_AnalysisResultMode;
+        private byte m_AnalysisResultCreatedNDaysAgo;
+        private IFilePath m_OtherProjectFilePath;
+        private IFilePath m_ParticularAnalysisResultFilePath;
+
+        internal ProjectBaseline(Project project, ProjectSettings setting)
+        {
+            Project = project;
+            m_Setting = setting;
+        }
+
+        internal Project Project { get; }
+        public bool KeepHistoric { get => m_KeepHistoric; set => Project.Set(ref m_KeepHistoric, value, m_Setting); }
+        public BaselineProjectMode ProjectMode { get => m_ProjectMode; set => Project.Set(ref m_ProjectMode, value, m_Setting); }
+        public BaselineAnalysisResultMode AnalysisResultMode { get => m_AnalysisResultMode; set => Project.Set(ref m_AnalysisResultMode, value, m_Setting); }
+        public byte AnalysisResultCreatedNDaysAgo { get => m_AnalysisResultCreatedNDaysAgo; set => Project.Set(ref m_AnalysisResultCreatedNDaysAgo, value, m_Setting); }
+        public IFilePath OtherProjectFilePath { get => m_OtherProjectFilePath; set => Project.Set(ref m_OtherProjectFilePath, value, m_Setting); }
+        public IFilePath ParticularAnalysisResultFilePath { get => m_ParticularAnalysisResultFilePath; set => Project.Set(ref m_ParticularAnalysisResultFilePath, value, m_Setting); }
+
+        public string GetBaselineSettingsDescription()
+        {
+            string project = ProjectMode == BaselineProjectMode.ThisProject ? "this project" : "the project {" + OtherProjectFilePath + "}";
+            string result;
+            switch (AnalysisResultMode)
+            {
+                case BaselineAnalysisResultMode.CreatedNDaysAgo:
+                    result = "the analysis result created " + AnalysisResultCreatedNDaysAgo + " days ago or before";
+                    break;
+                case BaselineAnalysisResultMode.ParticularAnalysisResult:
+                    result = "the analysis result {" + ParticularAnalysisResultFilePath + "}";
+                    break;
+                default:
+                    result = "the most recent analysis result";
+                    break;
+            }
+            return "Compare with " + result + " of " + project + (KeepHistoric ? "; earlier results are kept." : "; earlier results are not kept.");
+        }
+    }
+
+    internal sealed class ProjectCoverage : IProjectCoverage
+    {
+        private readonly Project m_Project;
+        private readonly Dictionary<IFilePath, CoverageFileMergeMode> m_MergeModes = new Dictionary<IFilePath, CoverageFileMergeMode>();
+        private readonly List<IFilePath> m_Files = new List<IFilePath>();
+        private string m_UncoverableAttribute;
+
+        internal ProjectCoverage(Project project)
+        {
+            m_Project = project;
+        }
+
+        public bool AddCoverageFile(IFilePath coverageFilePath)
+        {
+            if (m_Files.Contains(coverageFilePath))
+                return false;
+            m_Files.Add(coverageFilePath);
+            m_MergeModes[coverageFilePath] = CoverageFileMergeMode.Or;
+            m_Project.Changed(ProjectSettings.Coverage);
+            return true;
+        }
+
+        public bool RemoveCoverageFile(IFilePath coverageFilePath)
+        {
+            if (!m_Files.Remove(coverageFilePath))
+                return false;
+            m_MergeModes.Remove(coverageFilePath);
+            m_Project.Changed(ProjectSettings.Coverage);
+            return true;
+        }
+
+        public ICollection<IFilePath> CoverageFiles => m_Files.AsReadOnly();
+
+        public CoverageFileMergeMode this[IFilePath coverageFilePath]
+        {
+            get => m_MergeModes[coverageFilePath];
+            set
+            {
+                if (!m_Files.Contains(coverageFilePath))
+                    throw new ArgumentException("{" + coverageFilePath + "} is not a coverage file of the project.");
+                CoverageFileMergeMode mode = m_MergeModes[coverageFilePath];
+                m_Project.Set(ref mode, value, ProjectSettings.Coverage);
+                m_MergeModes[coverageFilePath] = mode;
+            }
+        }
+
+        public string UncoverableAttribute { get => m_UncoverableAttribute; set => m_Project.Set(ref m_UncoverableAttribute, value, ProjectSettings.Coverage); }
+
+        public string GetCoverageDescription()
+        {
+            if (m_Files.Count == 0)
+                return "No coverage file.";
+            return "Coverage read from " + string.Join(", ", m_Files.Select(f => f + " (" + m_MergeModes[f] + ")")) +
+                   (string.IsNullOrEmpty(UncoverableAttribute) ? "." : "; code tagged with " + UncoverableAttribute + " is excluded.");
+        }
+    }
+
+    internal sealed class ProjectDisabledWarnings : IProjectDisabledWarnings
+    {
+        private readonly Project m_Project;
+        private ICollection<string> m_WarningsDisabled = new List<string>();
+
+        internal ProjectDisabledWarnings(Project project)
+        {
+            m_Project = project;
+        }
+
+        public ICollection<string> WarningsDisabled { get => m_WarningsDisabled; set => m_Project.Set(ref m_WarningsDisabled, value, ProjectSettings.DisabledWarnings); }
+    }
+
+    internal sealed class ProjectSourceFilesRebasing : IProjectSourceFilesRebasing
+    {
+        private readonly Project m_Project;
+        private IAbsoluteDirectoryPath m_FromPath;
+        private IAbsoluteDirectoryPath m_ToPath;
+
+        internal ProjectSourceFilesRebasing(Project project)
+        {
+            m_Project = project;
+        }
+
+        public IAbsoluteDirectoryPath FromPath { get => m_FromPath; set => m_Project.Set(ref m_FromPath, value, ProjectSettings.SourceFilesRebasing); }
+        public IAbsoluteDirectoryPath ToPath { get => m_ToPath; set => m_Project.Set(ref m_ToPath, value, ProjectSettings.SourceFilesRebasing); }
+    }
+
+    internal sealed class ProjectCodeQueries : IProjectCodeQueries
+    {
+        private readonly Project m_Project;
+        private IGroupOfGroups m_CodeQueriesSet = new Query.GroupOfGroups();
+
+        internal ProjectCodeQueries(Project project)
+        {
+            m_Project = project;
+        }
+
+        public IGroupOfGroups CodeQueriesSet { get => m_CodeQueriesSet; set => m_Project.Set(ref m_CodeQueriesSet, value, ProjectSettings.CodeQueries); }
+
+        /// <summary>
+        /// The few rules of DefaultCodeQueries.xml, shipped with the stand-in.
+        /// </summary>
+        public void SetDefaultCodeQueries()
+        {
+            using (Stream stream = typeof(ProjectCodeQueries).Assembly.GetManifestResourceStream("NDepend.Core.DefaultCodeQueries.xml"))
+            {
+                var document = new System.Xml.XmlDocument();
+                document.Load(stream);
+                CodeQueriesSet = Query.QuerySetXml.Read(document.DocumentElement);
+            }
+        }
     }
 }
