@@ -17,7 +17,7 @@ namespace NDepend.Core
         public ExtensionMethodsProjection.IExtensionMethodsProjection ExtensionMethodsProjectionImpl { get; } = new ExtensionMethods.ProjectionImpl();
         public ExtensionMethodsNaming.IExtensionMethodsNaming ExtensionMethodsNamingImpl { get; } = new ExtensionMethods.NamingImpl();
         public ExtensionMethodsSequenceUsage.IExtensionMethodsSequenceUsage ExtensionMethodsSequenceUsageImpl { get; } = new ExtensionMethods.SequenceUsageImpl();
-        public ExtensionMethodsProjectAnalysis.IExtensionMethodsProjectAnalysis ExtensionMethodsProjectAnalysisImpl => null;
+        public ExtensionMethodsProjectAnalysis.IExtensionMethodsProjectAnalysis ExtensionMethodsProjectAnalysisImpl { get; } = new Analysis.History();
         public ExtensionMethodsQuery.IExtensionMethodsQuery ExtensionMethodsQuery { get; } = new Query.QueryImpl();
     }
 }

@@ -1,5 +1,7 @@
 // Stand-in for the product's engine: analysis results, their references and the logs of a run.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using ObveVio.Analysis;
 
 using ObveVio.CodeQuery;
@@ -24,19 +26,47 @@ namespace NDepend.Core.Analysis
 
     internal sealed class AnalysisResultRef : IAnalysisResultRef
     {
-        internal AnalysisResultRef(IProject project, DateTime date)
+        private readonly AnalysisInputs m_Inputs;
+
+        internal AnalysisResultRef(IProject project, DateTime date, IAbsoluteFilePath analysisResultFilePath, IAbsoluteFilePath reportFilePath, AnalysisInputs inputs)
         {
             Project = project;
             Date = date;
+            AnalysisResultFilePath = analysisResultFilePath;
+            ReportFilePath = reportFilePath;
+            m_Inputs = inputs;
         }
 
         public IProject Project { get; }
         public DateTime Date { get; }
-        public IAbsoluteFilePath AnalysisResultFilePath => throw new NotImplementedException();
-        public IAbsoluteFilePath ReportFilePath => throw new NotImplementedException();
-        public bool IsHistoric => throw new NotImplementedException();
-        public IAnalysisResult Load() => throw new NotImplementedException();
-        public IAnalysisResult Load(Action<IProgressLog> progressLogHandler) => throw new NotImplementedException();
+        public IAbsoluteFilePath AnalysisResultFilePath { get; }
+        public IAbsoluteFilePath ReportFilePath { get; }
+        public bool IsHistoric => !AnalysisStore.Refs(Project).First().AnalysisResultFilePath.Equals(AnalysisResultFilePath);
+
+        public IAnalysisResult Load() => Load(null);
+
+        /// <summary>
+        /// Builds the code base again from the copies kept with the result.
+        /// </summary>
+        public IAnalysisResult Load(Action<IProgressLog> progressLogHandler)
+        {
+            progressLogHandler?.Invoke(new ProgressLog(0, "Loading the analysis result {" + AnalysisResultFilePath + "}"));
+            CodeModel.CodeBase codeBase = m_Inputs.Build(warning => { });
+            progressLogHandler?.Invoke(new ProgressLog(100, "Analysis result loaded"));
+            return new AnalysisResult(this, codeBase, Query.QuerySetXml.ExtractedFromCode(codeBase));
+        }
+    }
+
+    internal sealed class AnalysisResultsRefsForAMonth : IAnalysisResultsRefsForAMonth
+    {
+        internal AnalysisResultsRefsForAMonth(DateTime monthDate, ICollection<IAnalysisResultRef> analysisResultRefs)
+        {
+            MonthDate = monthDate;
+            AnalysisResultRefs = analysisResultRefs;
+        }
+
+        public DateTime MonthDate { get; }
+        public ICollection<IAnalysisResultRef> AnalysisResultRefs { get; }
     }
 
     internal sealed class AnalysisLog : IAnalysisLog

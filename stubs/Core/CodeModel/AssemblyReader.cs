@@ -20,6 +20,7 @@ namespace NDepend.Core.CodeModel
         private readonly Dictionary<string, ProjectElement> m_Projects = new Dictionary<string, ProjectElement>();
         private readonly Dictionary<string, SourceFile> m_SourceFiles = new Dictionary<string, SourceFile>();
         private readonly HashSet<string> m_UnresolvableScopes = new HashSet<string>();
+        private Func<string, string> m_Rebase;
 
         /// <summary>
         /// Resolves references to the analysed assemblies to the definitions already read.
@@ -40,27 +41,27 @@ namespace NDepend.Core.CodeModel
 
         /// <summary>
         /// Reads the given assembly files; a file that is no assembly is reported to warn and
-        /// left out.
+        /// left out. rebase gives the path under which to keep each source file.
         /// </summary>
-        internal static CodeBase Read(string codeBaseName, IEnumerable<string> assemblyFiles, Action<string> warn)
+        internal static CodeBase Read(string codeBaseName, IEnumerable<string> assemblyFiles, Func<string, string> rebase, Action<string> warn)
         {
-            var reader = new AssemblyReader(codeBaseName);
-            var modules = new List<ModuleDefinition>();
+            var reader = new AssemblyReader(codeBaseName) { m_Rebase = rebase };
+            var modules = new List<(ModuleDefinition Module, string File)>();
             foreach (string file in assemblyFiles)
             {
                 reader.m_Resolver.AddSearchDirectory(System.IO.Path.GetDirectoryName(file));
                 try
                 {
-                    modules.Add(reader.ReadModule(file));
+                    modules.Add((reader.ReadModule(file), file));
                 }
                 catch (Exception ex) when (ex is BadImageFormatException || ex is IOException)
                 {
                     warn("Cannot read the assembly {" + file + "}: " + ex.Message);
                 }
             }
-            foreach (ModuleDefinition module in modules)
+            foreach ((ModuleDefinition module, string file) in modules)
             {
-                var project = new ProjectElement(reader.m_CodeBase, false, module.Assembly.Name.Name, module.FileName.ToAbsoluteFilePath());
+                var project = new ProjectElement(reader.m_CodeBase, false, module.Assembly.Name.Name, file.ToAbsoluteFilePath());
                 reader.m_CodeBase.AllProjects.Add(project);
                 reader.m_Projects[project.Name] = project;
                 reader.AddAnnotations(project, module.Assembly);
@@ -78,16 +79,29 @@ namespace NDepend.Core.CodeModel
             return reader.m_CodeBase;
         }
 
+        /// <summary>
+        /// Reads the assembly and its symbols (a PDB file beside it, or embedded) from memory, so
+        /// that the files are not held open.
+        /// </summary>
         private ModuleDefinition ReadModule(string file)
         {
+            string pdb = System.IO.Path.ChangeExtension(file, ".pdb");
+            var parameters = new ReaderParameters { AssemblyResolver = m_Resolver, ReadSymbols = true };
+            if (File.Exists(pdb))
+            {
+                parameters.SymbolStream = new MemoryStream(File.ReadAllBytes(pdb));
+                parameters.SymbolReaderProvider = new DefaultSymbolReaderProvider(false);
+            }
+            else
+                parameters.SymbolReaderProvider = new EmbeddedPortablePdbReaderProvider();
             AssemblyDefinition assembly;
             try
             {
-                assembly = AssemblyDefinition.ReadAssembly(file, new ReaderParameters { AssemblyResolver = m_Resolver, ReadSymbols = true, SymbolReaderProvider = new DefaultSymbolReaderProvider(false) });
+                assembly = AssemblyDefinition.ReadAssembly(new MemoryStream(File.ReadAllBytes(file)), parameters);
             }
-            catch (SymbolsNotMatchingException)
+            catch (Exception ex) when (!(ex is BadImageFormatException) && !(ex is IOException))
             {
-                assembly = AssemblyDefinition.ReadAssembly(file, new ReaderParameters { AssemblyResolver = m_Resolver });
+                assembly = AssemblyDefinition.ReadAssembly(new MemoryStream(File.ReadAllBytes(file)), new ReaderParameters { AssemblyResolver = m_Resolver });
             }
             m_Resolver.Register(assembly);
             return assembly.MainModule;
@@ -264,7 +278,7 @@ namespace NDepend.Core.CodeModel
         private SourceFile GetSourceFile(string path)
         {
             if (!m_SourceFiles.TryGetValue(path, out SourceFile sourceFile))
-                m_SourceFiles[path] = sourceFile = new SourceFile(path);
+                m_SourceFiles[path] = sourceFile = new SourceFile(m_Rebase(path));
             return sourceFile;
         }
 
