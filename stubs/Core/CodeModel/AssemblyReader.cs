@@ -230,10 +230,28 @@ namespace NDepend.Core.CodeModel
                 }
             }
             method.NbInstructions = (uint)body.Instructions.Count;
+            method.ILText = string.Join("\n", body.Instructions.Select(i => i.OpCode.Name + " " + ILOperand(i.Operand)));
             method.ILComplexity = complexity;
             method.ILNestingDepth = (ushort)body.Instructions.Select(i => branches.Count(b => b.From < i.Offset && i.Offset < b.To)).DefaultIfEmpty(0).Max();
             foreach (SequencePoint point in definition.DebugInformation.SequencePoints.Where(p => !p.IsHidden))
                 method.Lines.Add(new SourceFileLine(GetSourceFile(point.Document.Url), (uint)point.StartLine));
+        }
+
+        /// <summary>
+        /// An operand as the IL of two builds can be compared: members by name, branch targets by
+        /// offset.
+        /// </summary>
+        private static string ILOperand(object operand)
+        {
+            switch (operand)
+            {
+                case Instruction target: return "IL_" + target.Offset;
+                case Instruction[] targets: return string.Join(",", targets.Select(t => "IL_" + t.Offset));
+                case MemberReference member: return member.FullName;
+                case VariableDefinition variable: return "V_" + variable.Index;
+                case ParameterDefinition parameter: return "A_" + parameter.Index;
+                default: return operand?.ToString() ?? "";
+            }
         }
 
         private void AddReferences(MethodElement method, IEnumerable<TypeReference> types)

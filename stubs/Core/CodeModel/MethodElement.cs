@@ -26,6 +26,7 @@ namespace NDepend.Core.CodeModel
         internal TypeElement ReturnTypeElement;
         internal bool UsesBoxing, UsesUnboxing, UsesPointers, UsesPinning;
         internal uint? NbInstructions;
+        internal string ILText = "";
         internal ushort? ILComplexity, ILNestingDepth;
         internal readonly List<SourceFileLine> Lines = new List<SourceFileLine>();
         internal uint? CoveredLines, NotCoveredLines;

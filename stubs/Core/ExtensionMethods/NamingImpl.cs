@@ -61,7 +61,7 @@ namespace NDepend.Core.ExtensionMethods
     {
         public ICompareContext CreateCompareContext(ICodeBase older, ICodeBase newer)
         {
-            throw new NotImplementedException();
+            return new CompareContext((CodeBase)older, (CodeBase)newer);
         }
 
         /// <summary>

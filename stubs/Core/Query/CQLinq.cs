@@ -28,6 +28,17 @@ namespace NDepend.Core.Query
             set => s_CodeBase.Value = value;
         }
 
+        private static readonly AsyncLocal<CompareContext> s_CompareContext = new AsyncLocal<CompareContext>();
+
+        /// <summary>
+        /// The compare context of the query that runs on this thread of execution, if it has one.
+        /// </summary>
+        internal static CompareContext CompareContext
+        {
+            get => s_CompareContext.Value ?? throw new InvalidOperationException("The query was not compiled against a compare context: compile it with Compile(queryString, compareContext).");
+            set => s_CompareContext.Value = value;
+        }
+
         private static IEnumerable<T> Named<T>(string name) => CodeBase.Named(name).OfType<T>();
 
         private static bool Like(string value, string regexString) => s_Regexes.GetOrAdd(regexString, NamingImpl.RegexMatch)(value);
@@ -74,6 +85,22 @@ namespace NDepend.Core.Query
 
         public static bool FieldTypeIs(this IField field, string fieldTypeFullName) => field.FieldType != null && field.FieldType.FullName == fieldTypeFullName;
         public static bool HasAnnotation(this IAnnotationTarget target, string attributeTypeFullName) => Named<IType>(attributeTypeFullName).Any(target.HasAnnotation);
+
+        public static T NewerVersion<T>(this ICodeNode<T> codeNode) where T : ICodeNode<T> => (T)CompareContext.Version(codeNode, (CodeBase)CompareContext.NewerCodeBase);
+        public static T OlderVersion<T>(this ICodeNode<T> codeNode) where T : ICodeNode<T> => (T)CompareContext.Version(codeNode, (CodeBase)CompareContext.OlderCodeBase);
+        public static bool IsInNewerBuild<T>(this ICodeNode<T> codeNode) where T : ICodeNode<T> => CompareContext.IsInNewerBuild(codeNode);
+        public static bool IsInOlderBuild<T>(this ICodeNode<T> codeNode) where T : ICodeNode<T> => CompareContext.IsInOlderBuild(codeNode);
+        public static bool IsPresentInBothBuilds<T>(this ICodeNode<T> codeNode) where T : ICodeNode<T> => CompareContext.IsPresentInBothBuilds(codeNode);
+        public static bool WasChanged<T>(this ICodeNode<T> codeNode) where T : ICodeNode<T> => CompareContext.WasChanged(codeNode);
+        public static bool CodeWasChanged(this ICodeContainer codeContainer) => CompareContext.CodeWasChanged(codeContainer);
+        public static bool CommentsWereChanged(this ICodeContainer codeContainer) => CompareContext.CommentsWereChanged(codeContainer);
+        public static bool WasAdded(this ICodeElement codeElement) => CompareContext.WasAdded(codeElement);
+        public static bool WasRemoved(this ICodeElement codeElement) => CompareContext.WasRemoved(codeElement);
+        public static bool IsUsedRecently(this ICodeElement codeElement) => CompareContext.IsUsedRecently(codeElement);
+        public static bool IsNotUsedAnymore(this ICodeElement codeElement) => CompareContext.IsNotUsedAnymore(codeElement);
+        public static bool VisibilityWasChanged(this IMember member) => CompareContext.VisibilityWasChanged(member);
+        public static bool BecameObsolete(this IMember member) => CompareContext.BecameObsolete(member);
+        public static bool IsUsedDifferently(this ICodeElementParent codeElementParent) => CompareContext.IsUsedDifferently(codeElementParent);
     }
 
     /// <summary>

@@ -48,7 +48,10 @@ namespace NDepend.Core.Query
 
         public IQueryCompiled Compile(string queryString, ICodeBase codeBase) => Compile(queryString, codeBase, null);
 
-        public IQueryCompiled Compile(string queryString, ICompareContext compareContext) => throw new NotImplementedException();
+        /// <summary>
+        /// The query runs on the newer code base, and the compare helpers work against the context.
+        /// </summary>
+        public IQueryCompiled Compile(string queryString, ICompareContext compareContext) => Compile(queryString, compareContext.NewerCodeBase, compareContext);
 
         public ICollection<IQueryCompiled> CompileMany(ICollection<string> queryStrings, ICodeBase codeBase) => queryStrings.Select(q => Compile(q, codeBase)).ToList();
 
@@ -185,6 +188,7 @@ namespace NDepend.Core.Query
             Task<object> run = Task.Run(() =>
             {
                 CQLinq.CodeBase = (CodeBase)codeBase;
+                CQLinq.CompareContext = (CompareContext)query.CompareContextOnWhichToExecute;
                 object value = query.Script.RunAsync(globals).GetAwaiter().GetResult().ReturnValue;
                 return value is IEnumerable sequence && !(value is string) ? sequence.Cast<object>().ToList() : value;
             });
