@@ -8,6 +8,6 @@ namespace ObveVio.AnalysisImpl
     internal sealed class APIInitializerImplAnalysis : NDependServicesProvider.IAPIInitializerAnalysis
     {
         public ExtensionMethodsProjectAnalysis.IExtensionMethodsProjectRunAnalysis ExtensionMethodsProjectRunAnalysis { get; } = new ProjectRunAnalysis();
-        public ExtensionMethodsTooling.IExtensionMethodsTooling ExtensionMethodsToolingImpl => null;
+        public ExtensionMethodsTooling.IExtensionMethodsTooling ExtensionMethodsToolingImpl { get; } = new Editor();
     }
 }

@@ -3,6 +3,9 @@ using System.Linq;
 using ObveVio.Analysis;
 using ObveVio.CodeModel;
 
+// The tests share the console and the file of most recently used projects, so they run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ObveVio.API.Tests
 {
     /// <summary>

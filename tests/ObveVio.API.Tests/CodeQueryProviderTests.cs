@@ -7,7 +7,6 @@ using Xunit;
 
 namespace ObveVio.API.Tests
 {
-    [Collection("Console")]
     public class CodeQueryProviderTests
     {
         [Fact]

@@ -8,7 +8,6 @@ using Xunit;
 
 namespace ObveVio.API.Tests
 {
-    [Collection("Console")]
     public class QuerySetTests
     {
         private static IGroupOfGroups Extracted() => new[] { Analysed.FixturePath }.AnalyzeAssemblies().QueriesExtractedFromCode;

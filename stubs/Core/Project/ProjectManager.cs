@@ -87,8 +87,8 @@ namespace NDepend.Core.Project
             return project;
         }
 
-        public bool ShowDialogSelectAssemblies(out ICollection<IAbsoluteFilePath> applicationAssemblies) => throw new NotImplementedException();
-        public bool ShowDialogSelectAssemblies(ICollection<IAbsoluteFilePath> applicationAssembliesIn, out ICollection<IAbsoluteFilePath> applicationAssembliesOut) => throw new NotImplementedException();
-        public bool ShowDialogChooseAnExistingProject(out IProject project) => throw new NotImplementedException();
+        public bool ShowDialogSelectAssemblies(out ICollection<IAbsoluteFilePath> applicationAssemblies) => Dialogs.SelectAssemblies(null, out applicationAssemblies);
+        public bool ShowDialogSelectAssemblies(ICollection<IAbsoluteFilePath> applicationAssembliesIn, out ICollection<IAbsoluteFilePath> applicationAssembliesOut) => Dialogs.SelectAssemblies(applicationAssembliesIn, out applicationAssembliesOut);
+        public bool ShowDialogChooseAnExistingProject(out IProject project) => Dialogs.ChooseProject("Project to open", out project);
     }
 }
