@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using ObveVio.Analysis;
 using ObveVio.CodeModel;
@@ -22,5 +23,30 @@ namespace ObveVio.API.Tests
         internal static IType Type(string fullName) => CodeBase.Types.Single(t => t.FullName == fullName);
 
         internal static IMethod Method(string fullName) => CodeBase.Methods.Single(m => m.FullName == fullName);
+    }
+
+    internal static class TestConsole
+    {
+        /// <summary>
+        /// Runs the action with the input on standard input, and gives what it wrote.
+        /// </summary>
+        internal static string Run(string input, Action action)
+        {
+            TextReader inBefore = Console.In;
+            TextWriter outBefore = Console.Out;
+            var output = new StringWriter();
+            Console.SetIn(new StringReader(input));
+            Console.SetOut(output);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetIn(inBefore);
+                Console.SetOut(outBefore);
+            }
+            return output.ToString();
+        }
     }
 }

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using ObveVio.CodeModel;
 using ObveVio.Reserved.Linq;
@@ -12,19 +10,8 @@ namespace ObveVio.API.Tests
         [Fact]
         public void TypedQueryPrintsItsTreeAndYieldsNothing()
         {
-            TextWriter before = Console.Out;
-            var output = new StringWriter();
-            Console.SetOut(output);
-            try
-            {
-                var types = new QueryableImpl<IType>(CodeQueryProvider.Instance).Where(t => t.IsPublic).ToList();
-                Assert.Empty(types);
-            }
-            finally
-            {
-                Console.SetOut(before);
-            }
-            Assert.Contains("Where", output.ToString());
+            string output = TestConsole.Run("", () => Assert.Empty(new QueryableImpl<IType>(CodeQueryProvider.Instance).Where(t => t.IsPublic).ToList()));
+            Assert.Contains("Where", output);
         }
     }
 }

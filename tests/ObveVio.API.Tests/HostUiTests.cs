@@ -15,34 +15,12 @@ namespace ObveVio.API.Tests
     {
         private static readonly NDependServicesProvider s_Services = new NDependServicesProvider();
 
-        /// <summary>
-        /// Runs the action with the input on standard input, and gives what it wrote.
-        /// </summary>
-        private static string Console(string input, Action action)
-        {
-            TextReader inBefore = System.Console.In;
-            TextWriter outBefore = System.Console.Out;
-            var output = new StringWriter();
-            System.Console.SetIn(new StringReader(input));
-            System.Console.SetOut(output);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                System.Console.SetIn(inBefore);
-                System.Console.SetOut(outBefore);
-            }
-            return output.ToString();
-        }
-
         [Fact]
         public void OpenSourceWritesTheDeclarationLine()
         {
             bool opened = false;
             string reason = "";
-            string output = Console("", () => opened = Analysed.Method("Fixture.Shapes.Square+Builder.Build(Double)").TryOpenSource(out reason));
+            string output = TestConsole.Run("", () => opened = Analysed.Method("Fixture.Shapes.Square+Builder.Build(Double)").TryOpenSource(out reason));
             Assert.True(opened);
             Assert.Null(reason);
             ISourceFileLine line = Analysed.Method("Fixture.Shapes.Square+Builder.Build(Double)").SourceDecls.Single();
@@ -58,7 +36,7 @@ namespace ObveVio.API.Tests
             ISourceFileLine shapes = Analysed.Method("Fixture.Shapes.Square.Area()").SourceDecls.Single();
             ISourceFileLine services = Analysed.Method("Fixture.Services.Registry.Register(Double)").SourceDecls.Single();
             bool compared = false;
-            string output = Console("", () => compared = shapes.TryCompareSourceWith(services));
+            string output = TestConsole.Run("", () => compared = shapes.TryCompareSourceWith(services));
             Assert.True(compared);
             Assert.Contains("1- using System;", output);
             Assert.Contains("1+ using Fixture.Shapes;", output);
@@ -70,15 +48,15 @@ namespace ObveVio.API.Tests
             IProjectManager manager = s_Services.ProjectManager;
             ICollection<IAbsoluteFilePath> assemblies = null;
             bool chosen = false;
-            Console("relative.dll\n" + Analysed.FixturePath + "\n\n", () => chosen = manager.ShowDialogSelectAssemblies(out assemblies));
+            TestConsole.Run("relative.dll\n" + Analysed.FixturePath + "\n\n", () => chosen = manager.ShowDialogSelectAssemblies(out assemblies));
             Assert.True(chosen);
             Assert.Equal(new[] { Analysed.FixturePath.ToAbsoluteFilePath() }, assemblies);
 
             var current = new List<IAbsoluteFilePath> { "/tmp/a.dll".ToAbsoluteFilePath() };
-            Console("/tmp/b.dll\n\n", () => chosen = manager.ShowDialogSelectAssemblies(current, out assemblies));
+            TestConsole.Run("/tmp/b.dll\n\n", () => chosen = manager.ShowDialogSelectAssemblies(current, out assemblies));
             Assert.Equal(new[] { "/tmp/a.dll", "/tmp/b.dll" }, assemblies.Select(a => a.ToString()));
 
-            Console("/tmp/b.dll\n", () => chosen = manager.ShowDialogSelectAssemblies(current, out assemblies));
+            TestConsole.Run("/tmp/b.dll\n", () => chosen = manager.ShowDialogSelectAssemblies(current, out assemblies));
             Assert.False(chosen);
             Assert.Empty(assemblies);
         }
@@ -89,13 +67,13 @@ namespace ObveVio.API.Tests
             IProject saved = RunTests.NewProject();
             IProject chosenProject = null;
             bool chosen = false;
-            Console("1\n", () => chosen = s_Services.ProjectManager.ShowDialogChooseAnExistingProject(out chosenProject));
+            TestConsole.Run("1\n", () => chosen = s_Services.ProjectManager.ShowDialogChooseAnExistingProject(out chosenProject));
             Assert.True(chosen);
             Assert.Equal(saved.Properties.FilePath, chosenProject.Properties.FilePath);
-            Console(saved.Properties.FilePath + "\n", () => chosen = s_Services.ProjectManager.ShowDialogChooseAnExistingProject(out chosenProject));
+            TestConsole.Run(saved.Properties.FilePath + "\n", () => chosen = s_Services.ProjectManager.ShowDialogChooseAnExistingProject(out chosenProject));
             Assert.Equal("Run", chosenProject.Properties.Name);
 
-            Console("", () => chosen = s_Services.ProjectManager.ShowDialogChooseAnExistingProject(out chosenProject));
+            TestConsole.Run("", () => chosen = s_Services.ProjectManager.ShowDialogChooseAnExistingProject(out chosenProject));
             Assert.False(chosen);
             Assert.Null(chosenProject);
         }
@@ -110,13 +88,13 @@ namespace ObveVio.API.Tests
             IProject projectOlder = null, projectNewer = null;
             IAnalysisResultRef refOlder = null, refNewer = null;
             bool chosen = false;
-            string output = Console(path + "\n2\n" + path + "\n1\n", () => chosen = s_Services.AnalysisManager.ShowDialogBuildComparison(out projectOlder, out refOlder, out projectNewer, out refNewer));
+            string output = TestConsole.Run(path + "\n2\n" + path + "\n1\n", () => chosen = s_Services.AnalysisManager.ShowDialogBuildComparison(out projectOlder, out refOlder, out projectNewer, out refNewer));
             Assert.True(chosen, output);
             Assert.Equal(older.AnalysisResultRef.Date, refOlder.Date);
             Assert.Equal(newer.AnalysisResultRef.Date, refNewer.Date);
             Assert.Equal(project.Properties.FilePath, projectNewer.Properties.FilePath);
 
-            Console(path + "\n\n", () => chosen = s_Services.AnalysisManager.ShowDialogBuildComparison(out projectOlder, out refOlder, out projectNewer, out refNewer));
+            TestConsole.Run(path + "\n\n", () => chosen = s_Services.AnalysisManager.ShowDialogBuildComparison(out projectOlder, out refOlder, out projectNewer, out refNewer));
             Assert.False(chosen);
             Assert.Null(projectOlder);
             Assert.Null(refOlder);

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using ObveVio.Analysis;
 using ObveVio.CodeModel;
@@ -11,23 +10,6 @@ namespace ObveVio.API.Tests
     public class QuerySetTests
     {
         private static IGroupOfGroups Extracted() => new[] { Analysed.FixturePath }.AnalyzeAssemblies().QueriesExtractedFromCode;
-
-        private static T WithInput<T>(string input, Func<T> action)
-        {
-            TextReader inBefore = Console.In;
-            TextWriter outBefore = Console.Out;
-            Console.SetIn(new StringReader(input));
-            Console.SetOut(new StringWriter());
-            try
-            {
-                return action();
-            }
-            finally
-            {
-                Console.SetIn(inBefore);
-                Console.SetOut(outBefore);
-            }
-        }
 
         [Fact]
         public void QueriesExtractedFromCodeCarryTheAttribute()
@@ -64,8 +46,11 @@ namespace ObveVio.API.Tests
             Assert.Same(set, second.RootParent);
             Assert.Equal(3, set.AllQueriesRecursive.Count);
 
-            Assert.False(WithInput("n\n", () => controller.MessageBoxToDemandQueryDeletion(first)));
-            Assert.True(WithInput("y\n", () => controller.MessageBoxToDemandGroupDeletion(group)));
+            bool answer = true;
+            TestConsole.Run("n\n", () => answer = controller.MessageBoxToDemandQueryDeletion(first));
+            Assert.False(answer);
+            TestConsole.Run("y\n", () => answer = controller.MessageBoxToDemandGroupDeletion(group));
+            Assert.True(answer);
             controller.DoDeleteQuery(first);
             Assert.Equal(new[] { second }, group.ChildQueries);
             controller.DoDeleteGroup(group);
