@@ -29,7 +29,7 @@ namespace ObveVio.Path
             return TryParse(path, true, true, out _, out reason);
         }
 
-        public static bool IsValidAbsoluteDirectoryPath(string path, out string reason)
+        internal static bool IsValidAbsoluteDirectoryPath(string path, out string reason)
         {
             return TryParse(path, true, false, out _, out reason);
         }

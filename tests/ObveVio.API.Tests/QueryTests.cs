@@ -80,7 +80,7 @@ namespace ObveVio.API.Tests
         [Fact]
         public void TimeOutAndExceptionHaveTheirStatus()
         {
-            IQueryExecutionResult slow = Compile("Application.Types.Select(t => { System.Threading.Thread.Sleep(1000); return t; })").Execute(TimeSpan.FromMilliseconds(50));
+            IQueryExecutionResult slow = Compile("Application.Types.Take(3).Select(t => { System.Threading.Thread.Sleep(1000); return t; })").Execute(TimeSpan.FromMilliseconds(50));
             Assert.Equal(QueryExecutionStatus.TimeOut, slow.Status);
             Assert.Null(slow.SuccessResult);
             IQueryExecutionResult failing = Compile("Application.Types.Select(t => 1 / (t.NbMethods.Value - t.NbMethods.Value))").Execute();
