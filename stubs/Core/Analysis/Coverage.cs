@@ -44,7 +44,8 @@ namespace NDepend.Core.Analysis
                     else
                     {
                         merged.Covered = mode == CoverageFileMergeMode.And ? merged.Covered && line.Value.Covered : merged.Covered || line.Value.Covered;
-                        merged.BranchesCovered = Math.Max(merged.BranchesCovered, line.Value.BranchesCovered);
+                        merged.BranchesCovered = mode == CoverageFileMergeMode.And ? Math.Min(merged.BranchesCovered, line.Value.BranchesCovered)
+                                                                                   : Math.Max(merged.BranchesCovered, line.Value.BranchesCovered);
                     }
                 }
             codeBase.CoverageDataAvailable = true;

@@ -145,9 +145,9 @@ namespace NDepend.Core.ExtensionMethods
         {
             return ToMetric(methods, method =>
             {
-                Dictionary<CodeElement, ushort> called = Reach(new[] { (CodeElement)method }, e => ((IMethod)e).MethodsCalled.Cast<CodeElement>());
                 if (doesIt(method))
                     return 1;
+                Dictionary<CodeElement, ushort> called = Reach(new[] { (CodeElement)method }, e => ((IMethod)e).MethodsCalled.Cast<CodeElement>());
                 ushort[] depths = called.Where(p => doesIt((IMethod)p.Key)).Select(p => (ushort)(p.Value + 1)).ToArray();
                 return depths.Length == 0 ? (ushort?)null : depths.Min();
             });
