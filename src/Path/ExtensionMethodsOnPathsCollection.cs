@@ -70,12 +70,14 @@ namespace ObveVio.Path
 
             List<string[]> dirSplitLists = new List<string[]>();
             int minSplitLenght = int.MaxValue;
+            // All the paths are on the same drive, so they share its separator.
+            char separator = dFirst.Drive.Letter == '/' ? '/' : '\\';
 
             foreach (IAbsoluteDirectoryPath dir in collection)
             {
-                // Splitting C:\a\b and C:\a\c gives [C:, a, b] and [C:, a, c]. The shared prefix
-                // is then C:\a.
-                string[] dirSplit = dir.ToString().Split(System.IO.Path.DirectorySeparatorChar);
+                // Splitting C:\a\b and C:\a\c gives [C:, a, b] and [C:, a, c], /a/b and /a/c give
+                // [, a, b] and [, a, c]. The shared prefix is then C:\a or /a.
+                string[] dirSplit = dir.ToString().Split(separator);
                 if (dirSplit.Length < minSplitLenght)
                     minSplitLenght = dirSplit.Length;
                 dirSplitLists.Add(dirSplit);
@@ -94,12 +96,9 @@ namespace ObveVio.Path
                         return true;
                     }
 
-                // The first segment gets no separator before it, so the result has no leading
-                // separator.
-                if (iCurrLevel == 0)
-                    sharedDirPath += currLevelSplit;
-                else
-                    sharedDirPath += System.IO.Path.DirectorySeparatorChar + currLevelSplit;
+                // Each segment is followed by the separator, so that a shared root alone gives
+                // C:\ or /.
+                sharedDirPath += currLevelSplit + separator;
             }
             commonRootDirectory = PathHelpers.ToAbsoluteDirectoryPath(sharedDirPath);
             return true;

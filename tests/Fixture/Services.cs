@@ -8,6 +8,7 @@ namespace Fixture.Services
     public class Registry
     {
         internal static int s_Count;
+        private readonly System.Collections.Generic.List<Circle> m_Circles = new System.Collections.Generic.List<Circle>();
 
         public object Register(double side)
         {
@@ -15,6 +16,22 @@ namespace Fixture.Services
             IShape shape = new Square.Builder().Build(side);
             object boxed = s_Count;
             return shape.Area() + (int)boxed;
+        }
+
+        public void Reset()
+        {
+            m_Circles.Clear();
+        }
+
+        public static string Kind(int sides)
+        {
+            switch (sides)
+            {
+                case 0: return "circle";
+                case 1: return "line";
+                case 2: return "angle";
+            }
+            return "polygon";
         }
     }
 }

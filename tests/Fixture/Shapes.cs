@@ -53,6 +53,16 @@ namespace Fixture.Shapes
         {
             return Math.PI * Radius * Radius;
         }
+
+        public class Style
+        {
+            private string m_Color;
+
+            public string Describe()
+            {
+                return "Color " + m_Color;
+            }
+        }
     }
 
     [AttributeUsage(AttributeTargets.Class)]

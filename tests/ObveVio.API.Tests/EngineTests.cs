@@ -61,6 +61,20 @@ namespace ObveVio.API.Tests
         }
 
         [Fact]
+        public void WindowsFormMissingAssemblyWarnsAndTheSameAssemblyIsReadOnce()
+        {
+            var assemblies = new List<IAbsoluteFilePath> { Analysed.FixturePath.ToAbsoluteFilePath(), Analysed.FixturePath.ToAbsoluteFilePath(), @"C:\nowhere\Gone.dll".ToAbsoluteFilePath() };
+            var logs = new List<IAnalysisLog>();
+            ObveVio.Project.IProject project = new NDependServicesProvider().ProjectManager.CreateTemporaryProject(assemblies, ObveVio.Project.TemporaryProjectMode.Temporary);
+
+            ICodeBase codeBase = project.RunAnalysis(logs.Add, _ => { }).CodeBase;
+
+            Assert.Contains(logs, l => l.Category == AnalysisLogCategory.Warning && l.Description.Contains("{Gone}"));
+            Assert.Single(codeBase.Application.Projects);
+            Assert.Equal(Analysed.CodeBase.Application.Types.Count(), codeBase.Application.Types.Count());
+        }
+
+        [Fact]
         public void NullAndInvalidPathStringsAreRefused()
         {
             Assert.Throws<ArgumentNullException>(() => new string[] { null }.AnalyzeAssemblies());
@@ -83,6 +97,27 @@ namespace ObveVio.API.Tests
             Assert.True(Analysed.Type("Fixture.Shapes.Square").IsUsedBy(register.ParentPackage));
             Assert.True(((IType)register.ParentType).IsUsingBoxing);
             Assert.True(register.ChangesTypeState);
+        }
+
+        [Fact]
+        public void NestedTypesDoNotUseTheirParentAndTypeArgumentsAreUsed()
+        {
+            IType circle = Analysed.Type("Fixture.Shapes.Circle");
+            IType registry = Analysed.Type("Fixture.Services.Registry");
+            Assert.Equal(new[] { "Object", "String", "Void" }, Analysed.Type("Fixture.Shapes.Circle+Style").TypesUsed.Select(t => t.Name).OrderBy(n => n));
+            Assert.Equal(new[] { registry }, circle.TypesUsingMe);
+            Assert.Contains(circle, registry.TypesUsed);
+        }
+
+        [Fact]
+        public void TotalsCountNestedTypesAndASwitchIsOneLevelDeep()
+        {
+            IPackage shapes = Analysed.CodeBase.Packages.Single(p => p.Name == "Fixture.Shapes");
+            Assert.Equal((uint)shapes.ChildTypes.Sum(t => t.NbBCInstructions ?? 0), shapes.NbBCInstructions);
+            Assert.Equal((uint)shapes.ChildTypes.Sum(t => t.NbLinesOfCode ?? 0), shapes.NbLinesOfCode);
+            IProject project = Analysed.CodeBase.Application.Projects.Single();
+            Assert.Equal((uint)project.ChildTypes.Sum(t => t.NbBCInstructions ?? 0), project.NbBCInstructions);
+            Assert.Equal((ushort)1, Analysed.Method("Fixture.Services.Registry.Kind(Int32)").BCNestingDepth);
         }
 
         [Fact]

@@ -68,6 +68,13 @@ namespace ObveVio.API.Tests
             Assert.True(dirs.TryGetCommonRootDirectory(out IAbsoluteDirectoryPath common));
             Assert.Equal("/src/a".ToAbsoluteDirectoryPath(), common);
 
+            var sharedRootOnly = new List<IAbsoluteDirectoryPath> { "/a/b".ToAbsoluteDirectoryPath(), "/c/d".ToAbsoluteDirectoryPath() };
+            Assert.True(sharedRootOnly.TryGetCommonRootDirectory(out common));
+            Assert.Equal("/", common.ToString());
+            var windowsForm = new List<IAbsoluteDirectoryPath> { @"C:\x\a".ToAbsoluteDirectoryPath(), @"c:\X\b\c".ToAbsoluteDirectoryPath() };
+            Assert.True(windowsForm.TryGetCommonRootDirectory(out common));
+            Assert.Equal(@"C:\x", common.ToString());
+
             var otherRoots = new List<IAbsoluteDirectoryPath> { @"C:\a".ToAbsoluteDirectoryPath(), @"D:\a".ToAbsoluteDirectoryPath() };
             Assert.False(otherRoots.TryGetCommonRootDirectory(out common));
             Assert.True(common.IsEmpty);

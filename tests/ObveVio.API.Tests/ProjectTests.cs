@@ -109,6 +109,12 @@ namespace ObveVio.API.Tests
             Assert.NotEmpty(error.ErrorDescription);
             Assert.Empty(thirdParty);
             Assert.Empty(thirdPartyErrors);
+
+            IAbsoluteFilePath copy = (NewDirectory() + "/Fixture.dll").ToAbsoluteFilePath();
+            File.Copy(Analysed.FixturePath, copy.ToString());
+            project.CodeToAnalyze.SetApplicationAssemblies(new[] { copy });
+            Assert.True(project.CodeToAnalyze.Resolve(out found, out _, out _, out _));
+            Assert.Equal(new[] { copy }, found);
         }
 
         [Fact]

@@ -112,7 +112,7 @@ namespace ObveVio.API.Tests
             Assert.Equal(KindOfCodeQuerySyntax.CQL1_0, compiled.KindOfCodeQuerySyntax);
             Assert.StartsWith("warnif count > 1 from e in Types", compiled.ConvertToCQLinq());
             IQueryExecutionSuccessResult result = compiled.Execute().SuccessResult;
-            Assert.Equal(new[] { "Circle", "ShapeBase", "Square", "Square+Builder" }, result.Records.Select(r => ((IType)r[0].m_UntypedValue).Name));
+            Assert.Equal(new[] { "Circle", "Circle+Style", "ShapeBase", "Square", "Square+Builder" }, result.Records.Select(r => ((IType)r[0].m_UntypedValue).Name));
             Assert.True(result.IsARuleViolated);
             Assert.True("SELECT METHODS WHERE NbParameters >".Compile(Analysed.CodeBase).HasErrors);
         }

@@ -172,6 +172,7 @@ namespace NDepend.Core.CodeModel
             foreach (FieldElement field in type.FieldElements)
             {
                 field.FieldTypeElement = GetType(field.Definition.FieldType);
+                field.TypeArgumentElements.AddRange(WithTypeArguments(field.Definition.FieldType).Skip(1).Select(GetType).Where(t => t != null));
                 AddAnnotations(field, field.Definition);
             }
             foreach (MethodElement method in type.MethodElements)
@@ -226,7 +227,10 @@ namespace NDepend.Core.CodeModel
                 {
                     Instruction[] targets = instruction.Operand as Instruction[] ?? new[] { (Instruction)instruction.Operand };
                     complexity += (ushort)targets.Length;
-                    branches.AddRange(targets.Where(t => t.Offset > instruction.Offset).Select(t => (instruction.Offset, t.Offset)));
+                    // The targets of one switch are side by side: one range, to the farthest.
+                    int to = targets.Max(t => t.Offset);
+                    if (to > instruction.Offset)
+                        branches.Add((instruction.Offset, to));
                 }
             }
             method.NbInstructions = (uint)body.Instructions.Count;
@@ -256,8 +260,19 @@ namespace NDepend.Core.CodeModel
 
         private void AddReferences(MethodElement method, IEnumerable<TypeReference> types)
         {
-            foreach (TypeElement type in types.Select(GetType).Where(t => t != null))
+            foreach (TypeElement type in types.SelectMany(WithTypeArguments).Select(GetType).Where(t => t != null))
                 method.TypesReferenced.Add(type);
+        }
+
+        /// <summary>
+        /// The type, then the type arguments in it at any depth: List&lt;Puppy[]&gt; gives List&lt;T&gt; and Puppy.
+        /// </summary>
+        private static IEnumerable<TypeReference> WithTypeArguments(TypeReference reference)
+        {
+            while (reference is TypeSpecification specification && !(reference is GenericInstanceType))
+                reference = specification.ElementType;
+            IEnumerable<TypeReference> arguments = (reference as GenericInstanceType)?.GenericArguments.SelectMany(WithTypeArguments);
+            return new[] { reference }.Concat(arguments ?? Enumerable.Empty<TypeReference>());
         }
 
         /// <summary>

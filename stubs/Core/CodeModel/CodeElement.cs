@@ -11,7 +11,7 @@ namespace NDepend.Core.CodeModel
     /// An element of a code base. Usage is read once, at the finest grain (DirectUses: the methods
     /// called, fields used and types referenced by a method; a field's type; a type's base class and
     /// interfaces). An element uses every element that contains one of the uses of itself or of its
-    /// children, elements inside itself aside.
+    /// children, elements inside itself and elements that contain it aside.
     /// </summary>
     internal abstract class CodeElement : ICodeElement
     {
@@ -67,7 +67,7 @@ namespace NDepend.Core.CodeModel
                     var closure = new HashSet<CodeElement>();
                     foreach (CodeElement used in SelfAndDescendants.SelectMany(d => d.DirectUses))
                         foreach (CodeElement e in used.SelfAndAncestors)
-                            if (!e.IsInside(this))
+                            if (!e.IsInside(this) && !IsInside(e))
                                 closure.Add(e);
                     m_UsedClosure = closure;
                 }

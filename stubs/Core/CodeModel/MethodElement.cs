@@ -119,6 +119,7 @@ namespace NDepend.Core.CodeModel
         private readonly FieldReference m_Ref;
         private readonly FieldDefinition m_Def;
         internal TypeElement FieldTypeElement;
+        internal readonly List<TypeElement> TypeArgumentElements = new List<TypeElement>();
 
         internal FieldElement(CodeBase codeBase, bool isThirdParty, FieldReference reference, TypeElement parentType)
             : base(codeBase, isThirdParty, parentType)
@@ -132,7 +133,7 @@ namespace NDepend.Core.CodeModel
         public override string FullName => m_ParentType.FullName + "." + Name;
         internal override CodeElement ParentElement => m_ParentType;
         internal override IEnumerable<CodeElement> ChildElements => Enumerable.Empty<CodeElement>();
-        internal override IEnumerable<CodeElement> DirectUses => FieldTypeElement == null ? Enumerable.Empty<CodeElement>() : new[] { FieldTypeElement };
+        internal override IEnumerable<CodeElement> DirectUses => new[] { FieldTypeElement }.Concat(TypeArgumentElements).Where(t => t != null);
         protected override ICustomAttributeProvider Attributes => m_Def;
         protected override bool KeepsItsVisibility => IsEnumValue;
 

@@ -96,6 +96,12 @@ namespace NDepend.Core.CodeModel
         internal override CodeElement ParentElement => m_Project;
         internal override IEnumerable<CodeElement> ChildElements => TypeElements.Where(t => t.ParentType == null);
 
+        // The totals count every type of the package, nested ones too.
+        public override uint? NbBCInstructions => Sum(TypeElements, t => t.NbBCInstructions);
+        public override uint? NbLinesOfCode => Sum(TypeElements, t => t.NbLinesOfCode);
+        public override uint? NbLinesOfCodeCovered => Sum(TypeElements, t => t.NbLinesOfCodeCovered);
+        public override uint? NbLinesOfCodeNotCovered => Sum(TypeElements, t => t.NbLinesOfCodeNotCovered);
+
         public IProject ParentProject => m_Project;
         public IEnumerable<IType> ChildTypes => TypeElements;
         public IEnumerable<IMethod> ChildMethods => TypeElements.SelectMany(t => t.MethodElements);

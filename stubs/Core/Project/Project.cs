@@ -143,12 +143,14 @@ namespace NDepend.Core.Project
         public void SetApplicationAssemblies(ICollection<IAbsoluteFilePath> assembliesPath)
         {
             ApplicationAssembliesNames.Clear();
-            foreach (IAbsoluteFilePath path in assembliesPath)
-            {
-                ApplicationAssembliesNames.Add(System.IO.Path.GetFileNameWithoutExtension(path.ToString()));
-                if (!Directories.Contains(path.ParentDirectoryPath))
-                    Directories.Add(path.ParentDirectoryPath);
-            }
+            foreach (string name in assembliesPath.Select(p => System.IO.Path.GetFileNameWithoutExtension(((PathHelpers.PathBase)p).Parts.Segments.Last())).Distinct())
+                ApplicationAssembliesNames.Add(name);
+            // The given files' directories come first, so that Resolve finds these files.
+            List<IDirectoryPath> given = assembliesPath.Select(p => p.ParentDirectoryPath).Distinct().ToList();
+            List<IDirectoryPath> others = Directories.Where(d => !given.Contains(m_Project.ToAbsolute(d))).ToList();
+            Directories.Clear();
+            foreach (IDirectoryPath directory in given.Concat(others))
+                Directories.Add(directory);
             m_Project.Changed(ProjectSettings.CodeToAnalyze);
         }
 
