@@ -13,5 +13,13 @@ namespace ObveVio.API.Tests
             string output = TestConsole.Run("", () => Assert.Empty(new QueryableImpl<IType>(CodeQueryProvider.Instance).Where(t => t.IsPublic).ToList()));
             Assert.Contains("Where", output);
         }
+
+        [Fact]
+        public void ReservedMethodOutsideAQueryStringNamesTheHelperToUse()
+        {
+            IMember member = Analysed.Method("Fixture.Shapes.Square.Area()");
+            var thrown = Assert.Throws<System.NotImplementedException>(() => ObveVio.Reserved.CQLinq.ExtensionMethodsCQLinqNaming.FullNameLike(member, "Area"));
+            Assert.Contains("ExtensionMethodsHelpers.ToMemberFullNameLikePredicate(", thrown.Message);
+        }
     }
 }

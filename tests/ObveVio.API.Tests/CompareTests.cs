@@ -102,6 +102,7 @@ namespace ObveVio.API.Tests
         {
             IQueryCompiledSuccess query = "from m in Methods where m.WasAdded() select m".Compile(s_Context.Value).QueryCompiledSuccess;
             Assert.True(query.RelyOnCompareContext);
+            Assert.False("from t in Application.Types where t.NbMethods > 2 select t".Compile(s_Context.Value).QueryCompiledSuccess.RelyOnCompareContext);
             Assert.Same(s_Context.Value, query.CompareContextOnWhichToExecute);
             IQueryExecutionSuccessResult added = query.Execute().SuccessResult;
             Assert.Equal(new[] { "Fixture.Shapes.Circle.Diameter()", "System.Math.Abs(Double)" }, added.Records.Select(r => ((IMethod)r[0].m_UntypedValue).FullName).OrderBy(n => n));

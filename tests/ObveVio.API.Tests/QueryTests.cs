@@ -46,6 +46,10 @@ namespace ObveVio.API.Tests
             Assert.Equal(3, record.RecordArity);
             Assert.Equal(new[] { RecordCellType.Method, RecordCellType.UShort, RecordCellType.String }, Enumerable.Range(0, 3).Select(i => record[i].m_RecordCellType));
             Assert.Equal("Fixture.Shapes.Square+Builder.Build(Double)", record[2].m_UntypedValue);
+
+            RecordBase withUsers = Assert.Single(Run("from t in Application.Types where t.Name == \"Square\" select new { t, Users = Application.Methods.Where(m => m.IsUsing(\"Fixture.Shapes.Square\")) }").Records);
+            Assert.Equal(RecordCellType.Methods, withUsers[1].m_RecordCellType);
+            Assert.Equal(new[] { Analysed.Method("Fixture.Services.Registry.Register(Double)") }, (System.Collections.Generic.IEnumerable<IMethod>)withUsers[1].m_UntypedValue);
         }
 
         [Fact]
@@ -58,6 +62,8 @@ namespace ObveVio.API.Tests
             IQueryCompilationError error = Assert.Single(compiled.QueryCompiledError.Errors);
             Assert.Equal("NbMethod", query.Substring(error.SubStringStartPos, error.SubStringLength));
             Assert.Equal(KindOfCodeQueryExpression.Rule, compiled.KindOfCodeQueryExpression);
+            foreach (string wrongKind in new[] { "Types.First()", "\"text\"" })
+                Assert.Equal("A query must end with an expression: a sequence or a number.", Assert.Single(wrongKind.Compile(Analysed.CodeBase).QueryCompiledError.Errors).Description);
         }
 
         [Fact]
@@ -115,6 +121,15 @@ namespace ObveVio.API.Tests
             Assert.Equal(new[] { "Circle", "Circle+Style", "ShapeBase", "Square", "Square+Builder" }, result.Records.Select(r => ((IType)r[0].m_UntypedValue).Name));
             Assert.True(result.IsARuleViolated);
             Assert.True("SELECT METHODS WHERE NbParameters >".Compile(Analysed.CodeBase).HasErrors);
+        }
+
+        [Fact]
+        public void CqlKeepsRegexesAsWrittenAndReadsUsageConditions()
+        {
+            Assert.Equal(4, Run("SELECT METHODS FROM NAMESPACES \"Fixture.Shapes\" WHERE NameLike \"^Area\\(\\)$\"").Records.Count);
+            Assert.Equal(new[] { "Registry" }, Run("SELECT TYPES WHERE IsUsing \"Fixture.Shapes.Circle\"").Records.Select(r => ((IType)r[0].m_UntypedValue).Name));
+            string calledByRegister = new ObveVio.Attributes.CodeRuleAttribute("SELECT METHODS WHERE IsCalledBy \"Fixture.Services.Registry.Register(Double)\"").CodeRuleString;
+            Assert.Contains(Analysed.Method("Fixture.Shapes.Square+Builder.Build(Double)"), Run(calledByRegister).MatchedCodeElements);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace ObveVio.Reserved.CQLinq
 
         internal const string FULL_NAME_LIKE_ERROR_DESC =
             "Don't use the namespace ObveVio.Reserved.CQLinq reserved exclusively for usage in CQLinq editor and for CQLinq string queries."
-            + "\r\nUse the extension method ExtensionMethodsHelpers.ToFullNameLikePredicate(...) instead of calling ExtensionMethodsCQLinqNaming.FullNameLike(...)";
+            + "\r\nUse the extension method ExtensionMethodsHelpers.ToMemberFullNameLikePredicate(...) instead of calling ExtensionMethodsCQLinqNaming.FullNameLike(...)";
 
         /// <summary>
         /// Determines if the name of this <paramref name="codeElement"/> matches the regex <paramref name="regexString"/>.
@@ -63,7 +63,7 @@ namespace ObveVio.Reserved.CQLinq
         public static bool FullNameLike(this IMember member, string regexString)
         {
             // Same pattern again, extending IMember, with the message naming
-            // ToFullNameLikePredicate. Keep each message in step with the helper it names, since
+            // ToMemberFullNameLikePredicate. Keep each message in step with the helper it names, since
             // the message is the only guidance a caller gets.
             throw new System.NotImplementedException(FULL_NAME_LIKE_ERROR_DESC);
         }

@@ -99,7 +99,7 @@ namespace NDepend.Core.Query
                 result.Append("warnif count ").Append(query.Groups["op"].Value == "=" ? "==" : query.Groups["op"].Value).Append(' ').Append(query.Groups["n"].Value).Append(' ');
             result.Append("from e in ").Append(s_Sources[query.Groups["kind"].Value]);
             if (query.Groups["from"].Success)
-                result.Append(" where new[] { ").Append(string.Join(", ", Regex.Matches(query.Groups["names"].Value, @"""[^""]*""").Cast<Match>().Select(m => m.Value)))
+                result.Append(" where new[] { ").Append(string.Join(", ", Regex.Matches(query.Groups["names"].Value, @"""[^""]*""").Cast<Match>().Select(m => "@" + m.Value)))
                       .Append(" }.Contains(e.").Append(s_FromMembers[query.Groups["from"].Value]).Append(')');
             if (query.Groups["where"].Success)
             {
@@ -127,7 +127,8 @@ namespace NDepend.Core.Query
                 {
                     if (!t.StartsWith("\""))
                         break;
-                    result.Append(string.Format(pendingCall, t)).Append(' ');
+                    // A verbatim literal keeps the text between the quotes as it is written.
+                    result.Append(string.Format(pendingCall, "@" + t)).Append(' ');
                     pendingCall = null;
                     continue;
                 }
@@ -139,6 +140,8 @@ namespace NDepend.Core.Query
                     case "=": result.Append("== "); break;
                     case "NAMELIKE": pendingCall = "e.NameLike({0})"; break;
                     case "FULLNAMEIS": pendingCall = "e.FullName == {0}"; break;
+                    case "ISUSING": pendingCall = "e.IsUsing({0})"; break;
+                    case "ISUSEDBY": pendingCall = "e.IsUsedBy({0})"; break;
                     default:
                         result.Append(char.IsLetter(t[0]) ? "e." + t : t).Append(' ');
                         break;

@@ -39,6 +39,11 @@ namespace NDepend.Core.Query
             "CreateA", "DepthOfCreateA", "IndirectlyCreateA", "FieldTypeIs", "HasAnnotation",
         };
         private static readonly HashSet<string> s_MatchHelpers = new HashSet<string> { "MatchAssembly", "MatchPackage", "MatchType", "MatchMethod", "MatchField" };
+        private static readonly HashSet<string> s_CompareHelpers = new HashSet<string>
+        {
+            "NewerVersion", "OlderVersion", "IsInNewerBuild", "IsInOlderBuild", "IsPresentInBothBuilds", "WasChanged", "CodeWasChanged", "CommentsWereChanged",
+            "WasAdded", "WasRemoved", "IsUsedRecently", "IsNotUsedAnymore", "VisibilityWasChanged", "BecameObsolete", "IsUsedDifferently",
+        };
         private static readonly HashSet<string> s_CoverageMembers = new HashSet<string>
         {
             "PercentageCoverage", "NbLinesOfCodeCovered", "NbLinesOfCodeNotCovered", "PercentageBranchCoverage", "CoverageDataAvailable", "IsExcludedFromCoverage",
@@ -102,7 +107,7 @@ namespace NDepend.Core.Query
             ITypeSymbol rowType = resultType == null ? null : RowType(resultType);
             List<ITypeSymbol> columns = rowType == null ? new List<ITypeSymbol>() :
                                         rowType.IsAnonymousType ? rowType.GetMembers().OfType<IPropertySymbol>().Select(p => p.Type).ToList() : new List<ITypeSymbol> { rowType };
-            if (errors.Count == 0 && resultType == null)
+            if (errors.Count == 0 && (resultType == null || (rowType == null && !IsNumber(resultType))))
                 AddError("A query must end with an expression: a sequence or a number.", 0, cqlinq.Length - bodyStart);
             if (columns.Count > RecordBase.MAX_ARITY)
                 AddError("A query row can't have more than " + RecordBase.MAX_ARITY + " columns.", 0, cqlinq.Length - bodyStart);
@@ -112,7 +117,8 @@ namespace NDepend.Core.Query
             HashSet<string> identifiers = root.DescendantNodes().OfType<IdentifierNameSyntax>().Select(i => i.Identifier.ValueText).ToHashSet();
             RecordCellType kindOfMatch = columns.Count == 0 ? RecordCellType.Unknow : RecordCellTypeHelper.GetEnumValFromType(ToType(columns[0]) ?? typeof(object));
             return new QueryCompiledSuccess(originalQueryString, syntax, header, script, codeBase, compareContext, kindOfMatch,
-                                            identifiers.Contains("JustMyCode"), identifiers.Overlaps(s_CoverageMembers))
+                                            identifiers.Contains("JustMyCode"), identifiers.Overlaps(s_CoverageMembers),
+                                            compareContext != null && identifiers.Overlaps(s_CompareHelpers))
             {
                 CQLinqQueryString = cqlinq,
                 RowType = rowType == null || rowType.IsAnonymousType ? null : ToType(rowType) ?? typeof(object),
@@ -138,6 +144,13 @@ namespace NDepend.Core.Query
         private static bool IsFollowedByAllowNoMatch(InvocationExpressionSyntax invocation)
         {
             return invocation.Parent is MemberAccessExpressionSyntax access && access.Name.Identifier.ValueText == "AllowNoMatch";
+        }
+
+        private static bool IsNumber(ITypeSymbol type)
+        {
+            if (type is INamedTypeSymbol named && named.ConstructedFrom.SpecialType == SpecialType.System_Nullable_T)
+                type = named.TypeArguments[0];
+            return type.SpecialType >= SpecialType.System_SByte && type.SpecialType <= SpecialType.System_Double;
         }
 
         /// <summary>
@@ -185,12 +198,12 @@ namespace NDepend.Core.Query
             ICodeBase codeBase = query.CodeBaseOnWhichToExecute;
             var globals = new QueryGlobals(codeBase, justMyCode ?? codeBase.Application);
             Stopwatch stopwatch = Stopwatch.StartNew();
-            Task<object> run = Task.Run(() =>
+            Task<QueryExecutionSuccessResult> run = Task.Run(() =>
             {
                 CQLinq.CodeBase = (CodeBase)codeBase;
                 CQLinq.CompareContext = (CompareContext)query.CompareContextOnWhichToExecute;
                 object value = query.Script.RunAsync(globals).GetAwaiter().GetResult().ReturnValue;
-                return value is IEnumerable sequence && !(value is string) ? sequence.Cast<object>().ToList() : value;
+                return ToResult(query, value is IEnumerable sequence && !(value is string) ? sequence.Cast<object>().ToList() : value);
             });
             try
             {
@@ -201,10 +214,13 @@ namespace NDepend.Core.Query
             {
                 return new QueryExecutionResult(QueryExecutionStatus.Exception, null, ex.InnerException, stopwatch.Elapsed);
             }
-            QueryExecutionSuccessResult result = ToResult(query, run.Result);
-            return new QueryExecutionResult(QueryExecutionStatus.Success, result, null, stopwatch.Elapsed);
+            return new QueryExecutionResult(QueryExecutionStatus.Success, run.Result, null, stopwatch.Elapsed);
         }
 
+        /// <summary>
+        /// Builds the rows while the query executes: a cell holding a sequence keeps it read into a
+        /// list.
+        /// </summary>
         private static QueryExecutionSuccessResult ToResult(QueryCompiledSuccess query, object value)
         {
             var result = new QueryExecutionSuccessResult
@@ -224,11 +240,14 @@ namespace NDepend.Core.Query
                 bool anonymous = query.RowType == null;
                 PropertyInfo[] properties = anonymous ? rowType.GetProperties() : new PropertyInfo[0];
                 Type[] columnTypes = anonymous ? properties.Select(p => p.PropertyType).ToArray() : new[] { rowType };
+                Type[] elementTypes = columnTypes.Select(t => t.IsInterface && t != typeof(IEnumerable) ? (t.Name == "IEnumerable`1" ? t : t.GetInterface("IEnumerable`1"))?.GetGenericArguments()[0] : null).ToArray();
+                columnTypes = columnTypes.Select((t, i) => elementTypes[i] == null ? t : typeof(IEnumerable<>).MakeGenericType(elementTypes[i])).ToArray();
+                object Cell(object cell, int i) => cell == null || elementTypes[i] == null ? cell : Activator.CreateInstance(typeof(List<>).MakeGenericType(elementTypes[i]), cell);
                 if (rows.Count > 0)
                 {
                     var prototype = (RecordBase)Activator.CreateInstance(RecordBase.RecordTypes[columnTypes.Length - 1].MakeGenericType(columnTypes));
                     foreach (object row in rows)
-                        result.Records.Add(prototype.CreateBrotherInstance(anonymous ? properties.Select(p => p.GetValue(row)).ToArray() : new[] { row }));
+                        result.Records.Add(prototype.CreateBrotherInstance((anonymous ? properties.Select(p => p.GetValue(row)).ToArray() : new[] { row }).Select(Cell).ToArray()));
                 }
                 result.ColumnsNames = query.ColumnsNames;
                 result.MatchedCodeElements = result.Records.Select(r => r[0].m_UntypedValue).OfType<ICodeElement>().Distinct().ToList();

@@ -52,7 +52,8 @@ namespace NDepend.Core.Query
     internal sealed class QueryCompiledSuccess : QueryCompiled, IQueryCompiledSuccess
     {
         internal QueryCompiledSuccess(string originalQueryString, KindOfCodeQuerySyntax syntax, QueryHeader header, Script<object> script,
-                                      ICodeBase codeBase, ICompareContext compareContext, RecordCellType kindOfMatch, bool relyOnJustMyCode, bool relyOnCodeCoverageData)
+                                      ICodeBase codeBase, ICompareContext compareContext, RecordCellType kindOfMatch, bool relyOnJustMyCode, bool relyOnCodeCoverageData,
+                                      bool relyOnCompareContext)
             : base(originalQueryString, syntax, header.Kind)
         {
             Header = header;
@@ -62,6 +63,7 @@ namespace NDepend.Core.Query
             KindOfMatch = kindOfMatch;
             RelyOnJustMyCode = relyOnJustMyCode;
             RelyOnCodeCoverageData = relyOnCodeCoverageData;
+            RelyOnCompareContext = relyOnCompareContext;
         }
 
         internal QueryHeader Header { get; }
@@ -71,7 +73,7 @@ namespace NDepend.Core.Query
         internal List<string> ColumnsNames { get; set; }
         public ICodeBase CodeBaseOnWhichToExecute { get; }
         public ICompareContext CompareContextOnWhichToExecute { get; }
-        public bool RelyOnCompareContext => CompareContextOnWhichToExecute != null;
+        public bool RelyOnCompareContext { get; }
         public bool RelyOnJustMyCode { get; }
         public bool RelyOnCodeCoverageData { get; }
         public RecordCellType KindOfMatch { get; }
