@@ -18,6 +18,9 @@ namespace Fixture.Services
             return shape.Area() + (int)boxed;
         }
 
+        [CodeRule("from f in Application.Fields where f.IsStatic select f")]
+        public int Count => s_Count;
+
         public void Reset()
         {
             m_Circles.Clear();

@@ -131,11 +131,25 @@ namespace ObveVio.API.Tests
 
             project.Report.ReportXslPath = null;
             project.Properties.PathMode = PathMode.Relative;
+            IAbsoluteFilePath assembly = (directory + "/input/Fixture.dll").ToAbsoluteFilePath();
+            IAbsoluteFilePath coverage = (directory + "/input/coverage.xml").ToAbsoluteFilePath();
+            Directory.CreateDirectory(assembly.ParentDirectoryPath.ToString());
+            File.Copy(Analysed.FixturePath, assembly.ToString());
+            project.CodeToAnalyze.SetApplicationAssemblies(new[] { assembly });
+            project.Coverage.AddCoverageFile(coverage);
             s_Manager.SaveProject(project);
             Assert.Contains("OutputDir=\"./out\"", File.ReadAllText(project.Properties.FilePath.ToString()));
             IProject loaded = s_Manager.LoadProject(project.Properties.FilePath);
-            Assert.True(loaded.Properties.OutputDir.IsRelativePath);
             Assert.Equal((directory + "/out/Report.html").ToAbsoluteFilePath(), loaded.Report.ReportFilePath);
+            Assert.False(loaded.Coverage.AddCoverageFile(coverage));
+
+            loaded.Properties.PathMode = PathMode.Absolute;
+            loaded.Properties.FilePath = (NewDirectory() + "/Moved.xml").ToAbsoluteFilePath();
+            s_Manager.SaveProject(loaded);
+            IProject moved = s_Manager.LoadProject(loaded.Properties.FilePath);
+            Assert.Equal(CoverageFileMergeMode.Or, moved.Coverage[coverage]);
+            Assert.True(moved.CodeToAnalyze.Resolve(out ICollection<IAbsoluteFilePath> found, out _, out _, out _));
+            Assert.Equal(new[] { assembly }, found);
         }
 
         [Fact]

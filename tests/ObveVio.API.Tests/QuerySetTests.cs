@@ -11,14 +11,20 @@ namespace ObveVio.API.Tests
     {
         private static IGroupOfGroups Extracted() => new[] { Analysed.FixturePath }.AnalyzeAssemblies().QueriesExtractedFromCode;
 
+        private static IQuery TypeRule(IGroupOfGroups set) => set.AllQueriesRecursive.Single(q => q.QueryString.Contains("IShape.Area()"));
+
         [Fact]
         public void QueriesExtractedFromCodeCarryTheAttribute()
         {
-            IGroup group = Assert.Single(Extracted().ChildGroups);
+            IAnalysisResult analysed = new[] { Analysed.FixturePath }.AnalyzeAssemblies();
+            IGroup group = Assert.Single(analysed.QueriesExtractedFromCode.ChildGroups);
             Assert.Equal("Fixture", group.Name);
             Assert.True(group.IsExtractedFromCode);
-            IQuery query = Assert.Single(group.ChildQueries);
+            Assert.Equal(2, group.ChildQueries.Count);
+            IQuery query = TypeRule(group);
             Assert.Contains("m.IsUsing(\"Fixture.Shapes.IShape.Area()\")", query.QueryString);
+            var onProperty = (NDepend.Core.Query.Query)group.ChildQueries.Single(q => q != query);
+            Assert.Equal(analysed.CodeBase.Methods.Single(m => m.FullName == "Fixture.Services.Registry.get_Count()").UniqueID, onProperty.TaggedCodeNodeID);
             Assert.True(query.IsExtractedFromCode && query.IsCriticalRule && query.IsActive && !query.DisplayListInReport);
             Assert.Same(group, query.Parent);
 
@@ -44,7 +50,7 @@ namespace ObveVio.API.Tests
             Assert.Equal(new[] { "Renamed", "Fixture" }, set.ChildGroups.Select(g => g.Name));
             Assert.Equal(new[] { second, first }, group.ChildQueries);
             Assert.Same(set, second.RootParent);
-            Assert.Equal(3, set.AllQueriesRecursive.Count);
+            Assert.Equal(4, set.AllQueriesRecursive.Count);
 
             bool answer = true;
             TestConsole.Run("n\n", () => answer = controller.MessageBoxToDemandQueryDeletion(first));
@@ -63,7 +69,7 @@ namespace ObveVio.API.Tests
             IGroupOfGroups set = Extracted();
             IController controller = set.CreateQueriesController();
             IGroup extractedGroup = set.GetGroupAt(0);
-            IQuery extracted = extractedGroup.GetQueryAt(0);
+            IQuery extracted = TypeRule(set);
             Assert.False(controller.CanDeleteQuery(extracted, out string reason));
             Assert.NotNull(reason);
             Assert.False(controller.CanChangeQueryActivation(extracted, out _));
@@ -76,6 +82,26 @@ namespace ObveVio.API.Tests
             Assert.True(controller.CanSetGroupName(group, "Other", out _));
             Assert.False(controller.CanSetGroupName(group, " ", out reason));
             Assert.Contains("empty", reason);
+        }
+
+        [Fact]
+        public void BadIndexAndGroupUnderItsOwnGroupLeaveTheSetAsItWas()
+        {
+            IGroupOfGroups set = Extracted();
+            IController controller = set.CreateQueriesController();
+            IQuery query = controller.CreateQuery(true, "Application.Types", true, true, false, false);
+            IGroup child = controller.CreateGroup("Child", true, true, null, null);
+            IGroup group = controller.CreateGroup("Mine", true, true, new[] { query }, new[] { child });
+            controller.DoAddGroup(group, set);
+
+            Assert.Throws<ArgumentOutOfRangeException>(() => set.MoveGroupToIndex(-1, group));
+            Assert.Throws<ArgumentOutOfRangeException>(() => controller.DoInsertQuery(query, child, -1));
+            InvalidOperationException underItself = Assert.Throws<InvalidOperationException>(() => controller.DoInsertGroup(group, child, 0));
+            Assert.Contains("under itself", underItself.Message);
+
+            Assert.Equal(new[] { "Fixture", "Mine" }, set.ChildGroups.Select(g => g.Name));
+            Assert.Same(group, query.Parent);
+            Assert.Same(set, child.RootParent);
         }
 
         [Fact]
@@ -95,8 +121,8 @@ namespace ObveVio.API.Tests
         {
             IGroupOfGroups set = Extracted();
             IGroupOfGroups clone = set.CloneDeep();
-            IQuery original = set.AllQueriesRecursive.Single();
-            IQuery copy = clone.AllQueriesRecursive.Single();
+            IQuery original = TypeRule(set);
+            IQuery copy = TypeRule(clone);
             Assert.NotSame(original, copy);
             Assert.True(copy.EqualsTo(original));
             Assert.Same(clone, copy.RootParent);
@@ -110,10 +136,12 @@ namespace ObveVio.API.Tests
         {
             IGroupOfGroups set = Extracted();
             IController controller = set.CreateQueriesController();
-            IGroup group = controller.CreateGroup("JustMyCode", true, true, new[] { controller.CreateQuery(true, "notmycode from t in Application.Types where t.NameLike(\"Builder\") select t", true, true, false, false) }, null);
+            IGroup sub = controller.CreateGroup("Sub", true, true, new[] { controller.CreateQuery(true, "Application.Types", true, true, false, false) }, null);
+            IGroup group = controller.CreateGroup("JustMyCode", true, true, new[] { controller.CreateQuery(true, "notmycode from t in Application.Types where t.NameLike(\"Builder\") select t", true, true, false, false) }, new[] { sub });
             controller.DoAddGroup(group, set);
 
-            ICodeBaseView justMyCode = set.ComputeJustMyCode(Analysed.CodeBase);
+            Assert.Equal(2, group.AllQueriesRecursive.Count);
+            ICodeBaseView justMyCode = group.ComputeJustMyCode(Analysed.CodeBase);
             Assert.False(justMyCode.Contains(Analysed.Type("Fixture.Shapes.Square+Builder")));
             Assert.True(justMyCode.Contains(Analysed.Type("Fixture.Shapes.Square")));
 

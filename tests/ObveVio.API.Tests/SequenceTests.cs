@@ -156,7 +156,7 @@ namespace ObveVio.API.Tests
             IPackage services = Analysed.CodeBase.Packages.Single(p => p.Name == "Fixture.Services");
             var packages = new[] { services, services };
             Assert.Equal(new[] { "Registry" }, Names(packages.ChildTypes()));
-            Assert.Equal(new[] { ".ctor()", "Kind(Int32)", "Register(Double)", "Reset()" }, Names(packages.ChildMethods()));
+            Assert.Equal(new[] { ".ctor()", "get_Count()", "Kind(Int32)", "Register(Double)", "Reset()" }, Names(packages.ChildMethods()));
             Assert.Equal(new[] { "m_Circles", "s_Count" }, Names(packages.ChildFields()));
             Assert.Equal(new[] { "Fixture" }, Names(packages.ParentAssemblies()));
             Assert.Equal(new[] { "Fixture.Services" }, Names(packages.ChildMethods().ParentPackages()));

@@ -147,6 +147,11 @@ namespace NDepend.Core.CodeModel
             if (provider == null || !provider.HasCustomAttributes)
                 return;
             element.Annotations.AddRange(provider.CustomAttributes.Select(a => GetType(a.AttributeType)).Where(t => t != null));
+            AddCodeRules(element, provider);
+        }
+
+        private static void AddCodeRules(CodeElement element, ICustomAttributeProvider provider)
+        {
             foreach (CustomAttribute attribute in provider.CustomAttributes.Where(a => a.AttributeType.FullName == typeof(CodeRuleAttribute).FullName))
                 element.CodeRules.Add(ToCodeRule(attribute, element.UniqueID));
         }
@@ -177,6 +182,13 @@ namespace NDepend.Core.CodeModel
             }
             foreach (MethodElement method in type.MethodElements)
                 ReadMethod(method, method.Definition);
+            if (type.IsThirdParty)
+                return;
+            // A rule on a property or an event tags the accessor that the code model holds for it.
+            foreach (PropertyDefinition property in definition.Properties)
+                AddCodeRules(m_Elements[property.GetMethod ?? property.SetMethod], property);
+            foreach (EventDefinition @event in definition.Events)
+                AddCodeRules(m_Elements[@event.AddMethod ?? @event.RemoveMethod], @event);
         }
 
         private void ReadMethod(MethodElement method, MethodDefinition definition)

@@ -116,13 +116,13 @@ namespace NDepend.Core.Project
             IProjectProperties properties = project.Properties;
             properties.PathMode = Enum<PathMode>(root.GetAttribute("PathMode"));
             properties.KeepXmlFiles = bool.Parse(root.GetAttribute("KeepXmlFiles"));
-            properties.OutputDir = (IDirectoryPath)ToPath(root.GetAttribute("OutputDir"), false);
+            properties.OutputDir = (IDirectoryPath)ToPath(project, root.GetAttribute("OutputDir"), false);
 
             XmlElement code = Child(root, "CodeToAnalyze");
             foreach (XmlElement element in code.ChildNodes.OfType<XmlElement>())
             {
                 if (element.Name == "Directory")
-                    project.CodeToAnalyze.Directories.Add((IDirectoryPath)ToPath(element.InnerText, false));
+                    project.CodeToAnalyze.Directories.Add((IDirectoryPath)ToPath(project, element.InnerText, false));
                 else
                     (element.Name == "Application" ? project.CodeToAnalyze.ApplicationAssembliesNames : project.CodeToAnalyze.ThirdPartyAssembliesNames).Add(element.InnerText);
             }
@@ -131,7 +131,7 @@ namespace NDepend.Core.Project
             project.Report.ReportFormat = Enum<ReportFormat>(report.GetAttribute("Format"));
             project.Report.ReportSectionsEnabled = Enum<ReportSections>(report.GetAttribute("Sections"));
             project.Report.ReportOptionsFlags = Enum<ReportOptionsFlags>(report.GetAttribute("Options"));
-            project.Report.ReportXslPath = (IFilePath)ToPath(report.GetAttribute("XslPath"), true);
+            project.Report.ReportXslPath = (IFilePath)ToPath(project, report.GetAttribute("XslPath"), true);
 
             foreach (XmlElement element in root.GetElementsByTagName("Baseline").OfType<XmlElement>())
             {
@@ -140,15 +140,15 @@ namespace NDepend.Core.Project
                 baseline.ProjectMode = Enum<BaselineProjectMode>(element.GetAttribute("ProjectMode"));
                 baseline.AnalysisResultMode = Enum<BaselineAnalysisResultMode>(element.GetAttribute("AnalysisResultMode"));
                 baseline.AnalysisResultCreatedNDaysAgo = byte.Parse(element.GetAttribute("NDaysAgo"));
-                baseline.OtherProjectFilePath = (IFilePath)ToPath(element.GetAttribute("OtherProjectFilePath"), true);
-                baseline.ParticularAnalysisResultFilePath = (IFilePath)ToPath(element.GetAttribute("ParticularAnalysisResultFilePath"), true);
+                baseline.OtherProjectFilePath = (IFilePath)ToPath(project, element.GetAttribute("OtherProjectFilePath"), true);
+                baseline.ParticularAnalysisResultFilePath = (IFilePath)ToPath(project, element.GetAttribute("ParticularAnalysisResultFilePath"), true);
             }
 
             XmlElement coverage = Child(root, "Coverage");
             project.Coverage.UncoverableAttribute = coverage.GetAttribute("UncoverableAttribute");
             foreach (XmlElement file in coverage.ChildNodes.OfType<XmlElement>())
             {
-                var path = (IFilePath)ToPath(file.InnerText, true);
+                var path = (IFilePath)ToPath(project, file.InnerText, true);
                 project.Coverage.AddCoverageFile(path);
                 project.Coverage[path] = Enum<CoverageFileMergeMode>(file.GetAttribute("MergeMode"));
             }
@@ -156,8 +156,8 @@ namespace NDepend.Core.Project
             project.DisabledWarnings.WarningsDisabled = Child(root, "DisabledWarnings").ChildNodes.OfType<XmlElement>().Select(e => e.InnerText).ToList();
 
             XmlElement rebasing = Child(root, "SourceFilesRebasing");
-            project.SourceFilesRebasing.FromPath = project.ToAbsolute((IDirectoryPath)ToPath(rebasing.GetAttribute("FromPath"), false));
-            project.SourceFilesRebasing.ToPath = project.ToAbsolute((IDirectoryPath)ToPath(rebasing.GetAttribute("ToPath"), false));
+            project.SourceFilesRebasing.FromPath = (IAbsoluteDirectoryPath)ToPath(project, rebasing.GetAttribute("FromPath"), false);
+            project.SourceFilesRebasing.ToPath = (IAbsoluteDirectoryPath)ToPath(project, rebasing.GetAttribute("ToPath"), false);
 
             project.CodeQueries.CodeQueriesSet = QuerySetXml.Read(Child(root, QuerySetXml.TAG_SET));
             return project;
@@ -180,13 +180,18 @@ namespace NDepend.Core.Project
             return path.ToString();
         }
 
-        private static IPath ToPath(string text, bool isFile)
+        /// <summary>
+        /// The absolute path that the text names, a relative one read from the project file's
+        /// folder, so that the loaded project compares paths by what they name and a save writes
+        /// them in its current path mode.
+        /// </summary>
+        private static IPath ToPath(Project project, string text, bool isFile)
         {
             if (string.IsNullOrEmpty(text))
                 return null;
             if (isFile)
-                return PathHelpers.IsValidAbsoluteFilePath(text, out _) ? text.ToAbsoluteFilePath() : text.ToRelativeFilePath();
-            return PathHelpers.IsValidAbsoluteDirectoryPath(text, out _) ? text.ToAbsoluteDirectoryPath() : text.ToRelativeDirectoryPath();
+                return project.ToAbsolute(PathHelpers.IsValidAbsoluteFilePath(text, out _) ? text.ToAbsoluteFilePath() : (IFilePath)text.ToRelativeFilePath());
+            return project.ToAbsolute(PathHelpers.IsValidAbsoluteDirectoryPath(text, out _) ? text.ToAbsoluteDirectoryPath() : (IDirectoryPath)text.ToRelativeDirectoryPath());
         }
 
         /// <summary>

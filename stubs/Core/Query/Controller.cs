@@ -11,6 +11,7 @@ namespace NDepend.Core.Query
     {
         private const string NOT_UNDER_ROOT = "It does not belong to the query set of this controller.";
         private const string EXTRACTED_FROM_CODE = "It is extracted from code: change the CodeRule attribute in the code instead.";
+        private const string UNDER_ITSELF = "A group can't be inserted under itself or under one of its own groups.";
 
         internal Controller(IGroupOfGroups rootParent)
         {
@@ -103,6 +104,7 @@ namespace NDepend.Core.Query
         {
             Ensure(CanInsertGroupUnder(oldSetParent, out string failureReason), failureReason);
             Ensure(!groupToInsert.IsExtractedFromCode, EXTRACTED_FROM_CODE);
+            Ensure(groupToInsert != oldSetParent && !groupToInsert.AllGroupsRecursive.Contains(oldSetParent as IGroup), UNDER_ITSELF);
             oldSetParent.MoveGroupToIndex(index, groupToInsert);
         }
 

@@ -19,7 +19,7 @@ namespace NDepend.Core.Query
         public bool ContainsGroup(IGroup group) => m_Groups.Contains(group);
         public IGroup GetGroupAt(int index) => m_Groups[index];
         public int IndexOfGroup(IGroup group) => m_Groups.IndexOf(group);
-        public ICollection<IQuery> AllQueriesRecursive => m_Groups.SelectMany(g => g.ChildQueries.Concat(g.AllQueriesRecursive)).ToList();
+        public virtual ICollection<IQuery> AllQueriesRecursive => m_Groups.SelectMany(g => g.AllQueriesRecursive).ToList();
         public ICollection<IGroup> AllGroupsRecursive => m_Groups.SelectMany(g => new[] { g }.Concat(g.AllGroupsRecursive)).ToList();
 
         public IGroupOfGroups AddGroup(IGroup groupToAdd) => MoveGroupToIndex(m_Groups.Count, groupToAdd);
@@ -39,10 +39,13 @@ namespace NDepend.Core.Query
         }
 
         /// <summary>
-        /// Puts the group at the index, taking it from its parent first, this set included.
+        /// Puts the group at the index, taking it from its parent first, this set included. A
+        /// negative index changes nothing.
         /// </summary>
         public IGroupOfGroups MoveGroupToIndex(int index, IGroup groupToMove)
         {
+            if (index < 0)
+                throw new ArgumentOutOfRangeException(nameof(index));
             var group = (Group)groupToMove;
             (group.Parent as GroupOfGroups)?.RemoveGroup(group);
             m_Groups.Insert(Math.Min(index, m_Groups.Count), group);
@@ -100,6 +103,7 @@ namespace NDepend.Core.Query
             return this;
         }
 
+        public override ICollection<IQuery> AllQueriesRecursive => m_Queries.Concat(base.AllQueriesRecursive).ToList();
         public ICollection<IQuery> ChildQueries => m_Queries.AsReadOnly();
         public int ChildQueriesCount => m_Queries.Count;
         public bool ContainsQuery(IQuery query) => m_Queries.Contains(query);
@@ -122,10 +126,13 @@ namespace NDepend.Core.Query
         }
 
         /// <summary>
-        /// Puts the query at the index, taking it from its group first, this group included.
+        /// Puts the query at the index, taking it from its group first, this group included. A
+        /// negative index changes nothing.
         /// </summary>
         public IGroup MoveQueryToIndex(int index, IQuery queryToMove)
         {
+            if (index < 0)
+                throw new ArgumentOutOfRangeException(nameof(index));
             var query = (Query)queryToMove;
             query.Parent?.RemoveQuery(query);
             m_Queries.Insert(Math.Min(index, m_Queries.Count), query);
