@@ -21,7 +21,7 @@ namespace ObveVio.AnalysisImpl
             ReportSections sections = project.Report.ReportSectionsEnabled;
             var html = new StringBuilder();
             html.Append("<!DOCTYPE html>\n<html><head><meta charset=\"utf-8\"><title>").Append(Encode(project.Properties.Name)).Append("</title></head><body>\n");
-            html.Append("<h1>").Append(Encode(project.Properties.Name)).Append("</h1>\n<p>Analysed on ").Append(result.AnalysisResultRef.Date.ToString("u")).Append("</p>\n");
+            html.Append("<h1>").Append(Encode(project.Properties.Name)).Append("</h1>\n<p>Analysed on ").Append(result.AnalysisResultRef.Date.ToUniversalTime().ToString("u")).Append("</p>\n");
             if (sections.HasFlag(ReportSections.Metrics))
             {
                 html.Append("<h2>Code base</h2>\n<table>\n");
@@ -75,12 +75,13 @@ namespace ObveVio.AnalysisImpl
         }
 
         /// <summary>
-        /// A query runs when it and every group above it are active.
+        /// A query runs when it and every group above it are active, and those groups are shown in
+        /// the report.
         /// </summary>
         private static bool IsActive(IQuery query)
         {
             for (IGroupOfGroups parent = query.Parent; parent is IGroup group; parent = group.Parent)
-                if (!group.IsActive)
+                if (!group.IsActive || !group.ShownInReport)
                     return false;
             return query.IsActive;
         }

@@ -19,7 +19,8 @@ namespace ObveVio.API.Tests
 
         /// <summary>
         /// Builds a second version of the fixture: Circle.Diameter() added, ShapeBase.ToString()
-        /// removed, Square.Area() changed, Circle.Radius internal, ShapeBase.Describe obsolete.
+        /// removed, Square.Area() changed, Circle.Radius internal, ShapeBase.Describe obsolete,
+        /// Registry.Reset() calling List.Contains instead of List.Clear.
         /// </summary>
         private static string BuildChangedFixture()
         {
@@ -31,7 +32,7 @@ namespace ObveVio.API.Tests
                 .Replace("protected static string Describe", "[Obsolete]\n        protected static string Describe");
             string directory = ProjectTests.NewDirectory().ToString();
             var trees = new[] { CSharpSyntaxTree.ParseText(shapes, path: System.IO.Path.Combine(directory, "Shapes.cs"), encoding: Encoding.UTF8),
-                                CSharpSyntaxTree.ParseText(File.ReadAllText(System.IO.Path.Combine(sources, "Services.cs")), path: System.IO.Path.Combine(sources, "Services.cs"), encoding: Encoding.UTF8) };
+                                CSharpSyntaxTree.ParseText(File.ReadAllText(System.IO.Path.Combine(sources, "Services.cs")).Replace("m_Circles.Clear();", "m_Circles.Contains(null);"), path: System.IO.Path.Combine(sources, "Services.cs"), encoding: Encoding.UTF8) };
             var references = ((string)AppContext.GetData("TRUSTED_PLATFORM_ASSEMBLIES")).Split(System.IO.Path.PathSeparator).Where(p => System.IO.Path.GetFileName(p) != "Fixture.dll")
                 .Append(typeof(ObveVio.Attributes.CodeRuleAttribute).Assembly.Location).Select(p => MetadataReference.CreateFromFile(p));
             CSharpCompilation compilation = CSharpCompilation.Create("Fixture", trees, references, new CSharpCompilationOptions(OutputKind.DynamicallyLinkedLibrary));
@@ -82,6 +83,18 @@ namespace ObveVio.API.Tests
         }
 
         [Fact]
+        public void ThirdPartyTypeUsedDifferentlyIsNotChanged()
+        {
+            ICompareContext context = s_Context.Value;
+            IType list = context.NewerCodeBase.ThirdParty.Types.Single(t => t.Name == "List<T>");
+            Assert.True(context.IsUsedRecently(list.Methods.Single(m => m.Name == "Contains(T)")));
+            Assert.True(context.IsNotUsedAnymore(context.OlderVersion(list).Methods.Single(m => m.Name == "Clear()")));
+            Assert.False(context.CodeWasChanged(list));
+            Assert.False(context.WasChanged(list.ParentProject));
+            Assert.True(context.CodeWasChanged(Newer<IMethod>("Fixture.Services.Registry.Reset()")));
+        }
+
+        [Fact]
         public void VisibilityChangeIsFound()
         {
             IField radius = Newer<IField>("Fixture.Shapes.Circle.Radius");
@@ -105,7 +118,7 @@ namespace ObveVio.API.Tests
             Assert.False("from t in Application.Types where t.NbMethods > 2 select t".Compile(s_Context.Value).QueryCompiledSuccess.RelyOnCompareContext);
             Assert.Same(s_Context.Value, query.CompareContextOnWhichToExecute);
             IQueryExecutionSuccessResult added = query.Execute().SuccessResult;
-            Assert.Equal(new[] { "Fixture.Shapes.Circle.Diameter()", "System.Math.Abs(Double)" }, added.Records.Select(r => ((IMethod)r[0].m_UntypedValue).FullName).OrderBy(n => n));
+            Assert.Equal(new[] { "Fixture.Shapes.Circle.Diameter()", "System.Collections.Generic.List<T>.Contains(T)", "System.Math.Abs(Double)" }, added.Records.Select(r => ((IMethod)r[0].m_UntypedValue).FullName).OrderBy(n => n));
             IQueryExecutionSuccessResult changed = "from m in Application.Methods where m.CodeWasChanged() && m.OlderVersion() != null select m".Compile(s_Context.Value).QueryCompiledSuccess.Execute().SuccessResult;
             Assert.Contains(changed.MatchedCodeElements, e => ((IMethod)e).FullName == "Fixture.Shapes.Square.Area()");
             Assert.Equal(QueryExecutionStatus.Exception, "from m in Methods where m.WasAdded() select m".Compile(Analysed.CodeBase).QueryCompiledSuccess.Execute().Status);

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using ObveVio.Analysis;
 using ObveVio.CodeModel;
+using ObveVio.CodeQuery;
 using ObveVio.Path;
 using ObveVio.Project;
 using Xunit;
@@ -74,9 +75,10 @@ namespace ObveVio.API.Tests
             Assert.False(project.TryGetMostRecentAnalysisResultRef(out IAnalysisResultRef none));
             Assert.Null(none);
             project.BaselineDuringAnalysis.KeepHistoric = false;
-            project.RunAnalysis();
+            IAnalysisResultRef removed = project.RunAnalysis().AnalysisResultRef;
             IAnalysisResult last = project.RunAnalysis();
             Assert.Equal(last.AnalysisResultRef.Date, Assert.Single(project.GetAvailableAnalysisResultsRefs()).Date);
+            Assert.Contains(System.IO.Path.GetDirectoryName(removed.AnalysisResultFilePath.ToString()) + "/Fixture.dll", Assert.Throws<AnalysisException>(() => removed.Load()).Message);
         }
 
         [Fact]
@@ -84,12 +86,15 @@ namespace ObveVio.API.Tests
         {
             IProject project = NewProject();
             project.CodeQueries.SetDefaultCodeQueries();
+            IController controller = project.CodeQueries.CodeQueriesSet.CreateQueriesController();
+            controller.DoAddGroup(controller.CreateGroup("Hidden", true, false, new[] { controller.CreateQuery(true, "// Hidden query\nApplication.Types", true, true, false, false) }, null), controller.RootParent);
             IAnalysisResult result = project.RunAnalysisAndBuildReport();
             Assert.Equal(project.Report.ReportFilePath, result.AnalysisResultRef.ReportFilePath);
             string report = File.ReadAllText(project.Report.ReportFilePath.ToString());
             Assert.Contains("<h1>Run</h1>", report);
             Assert.Contains("<tr><td>Types</td><td>" + result.CodeBase.Application.Types.Count() + "</td></tr>", report);
             Assert.Contains("Methods with too many parameters", report);
+            Assert.DoesNotContain("Hidden query", report);
 
             project.Report.ReportSectionsEnabled = ReportSections.CodeQueries;
             project.RunAnalysisAndBuildReport();
@@ -133,6 +138,12 @@ namespace ObveVio.API.Tests
             IType registry = codeBase.Types.Single(t => t.Name == "Registry");
             Assert.True(registry.IsExcludedFromCoverage);
             Assert.False(areaMethod.IsExcludedFromCoverage);
+
+            project.SourceFilesRebasing.FromPath = area.SourceFile.DirectoryPath.ToAbsoluteDirectoryPath();
+            project.SourceFilesRebasing.ToPath = ProjectTests.NewDirectory();
+            areaMethod = project.RunAnalysis().CodeBase.Methods.Single(m => m.FullName == "Fixture.Shapes.Square.Area()");
+            Assert.Equal(2u, areaMethod.NbLinesOfCodeCovered);
+            Assert.StartsWith(project.SourceFilesRebasing.ToPath.ToString(), areaMethod.SourceDecls.Single().SourceFile.FilePathString);
         }
 
         [Fact]
@@ -158,6 +169,13 @@ namespace ObveVio.API.Tests
             baseline.OtherProjectFilePath = NewProject().Properties.FilePath;
             baseline.AnalysisResultMode = BaselineAnalysisResultMode.MostRecent;
             Assert.Null(baseline.GetAnalysisResultRefToCompareWith());
+
+            IProjectBaseline withoutResults = NewProject().BaselineInUI;
+            withoutResults.AnalysisResultMode = BaselineAnalysisResultMode.ParticularAnalysisResult;
+            withoutResults.ParticularAnalysisResultFilePath = second.AnalysisResultRef.AnalysisResultFilePath;
+            Assert.False(withoutResults.GetAnalysisResultRefToCompareWith().IsHistoric);
+            withoutResults.ParticularAnalysisResultFilePath = first.AnalysisResultRef.AnalysisResultFilePath;
+            Assert.True(withoutResults.GetAnalysisResultRefToCompareWith().IsHistoric);
         }
     }
 }

@@ -41,17 +41,22 @@ namespace NDepend.Core.Analysis
         public DateTime Date { get; }
         public IAbsoluteFilePath AnalysisResultFilePath { get; }
         public IAbsoluteFilePath ReportFilePath { get; }
-        public bool IsHistoric => !AnalysisStore.Refs(Project).First().AnalysisResultFilePath.Equals(AnalysisResultFilePath);
+        /// <summary>
+        /// True unless it is the most recent result kept beside it, in its project's output
+        /// directory.
+        /// </summary>
+        public bool IsHistoric => !AnalysisResultFilePath.Equals(AnalysisStore.Refs(Project, AnalysisResultFilePath.ParentDirectoryPath.ParentDirectoryPath.ToString()).FirstOrDefault()?.AnalysisResultFilePath);
 
         public IAnalysisResult Load() => Load(null);
 
         /// <summary>
-        /// Builds the code base again from the copies kept with the result.
+        /// Builds the code base again from the copies kept with the result; a copy that can't be
+        /// read fails the load.
         /// </summary>
         public IAnalysisResult Load(Action<IProgressLog> progressLogHandler)
         {
             progressLogHandler?.Invoke(new ProgressLog(0, "Loading the analysis result {" + AnalysisResultFilePath + "}"));
-            CodeModel.CodeBase codeBase = m_Inputs.Build(warning => { });
+            CodeModel.CodeBase codeBase = m_Inputs.Build(warning => throw new AnalysisException(warning));
             progressLogHandler?.Invoke(new ProgressLog(100, "Analysis result loaded"));
             return new AnalysisResult(this, codeBase, Query.QuerySetXml.ExtractedFromCode(codeBase));
         }

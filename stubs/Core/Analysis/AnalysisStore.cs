@@ -107,12 +107,13 @@ namespace NDepend.Core.Analysis
                                          report.Length == 0 ? null : report.ToAbsoluteFilePath(), inputs);
         }
 
+        internal static List<AnalysisResultRef> Refs(IProject project) => Refs(project, OutputDirectory(project).ToString());
+
         /// <summary>
-        /// The results kept in the project's output directory, newest first.
+        /// The results kept in the output directory, newest first.
         /// </summary>
-        internal static List<AnalysisResultRef> Refs(IProject project)
+        internal static List<AnalysisResultRef> Refs(IProject project, string output)
         {
-            string output = OutputDirectory(project).ToString();
             if (!Directory.Exists(output))
                 return new List<AnalysisResultRef>();
             return Directory.GetDirectories(output).Select(d => System.IO.Path.Combine(d, RESULT_FILE)).Where(File.Exists)

@@ -56,7 +56,7 @@ namespace NDepend.Core.Analysis
                 {
                     method.IsExcludedFromCoverage = type.IsExcludedFromCoverage || IsUncoverable(method, uncoverableAttribute);
                     List<LineCoverage> methodLines = method.IsExcludedFromCoverage ? new List<LineCoverage>() :
-                        method.Lines.Select(l => (l.SourceFile.FilePathString, l.Line)).Distinct().Where(lines.ContainsKey).Select(k => lines[k]).ToList();
+                        method.Lines.Select(l => (((SourceFile)l.SourceFile).BuildPath, l.Line)).Distinct().Where(lines.ContainsKey).Select(k => lines[k]).ToList();
                     if (methodLines.Count == 0)
                         continue;
                     method.CoveredLines = (uint)methodLines.Count(l => l.Covered);

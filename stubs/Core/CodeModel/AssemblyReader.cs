@@ -323,7 +323,7 @@ namespace NDepend.Core.CodeModel
         private SourceFile GetSourceFile(string path)
         {
             if (!m_SourceFiles.TryGetValue(path, out SourceFile sourceFile))
-                m_SourceFiles[path] = sourceFile = new SourceFile(m_Rebase(path));
+                m_SourceFiles[path] = sourceFile = new SourceFile(m_Rebase(path), path);
             return sourceFile;
         }
 

@@ -95,10 +95,13 @@ namespace NDepend.Core.CodeModel
 
         /// <summary>
         /// The IL of the methods in the container (or of the method itself) differs, or a method
-        /// was added or removed there.
+        /// was added or removed there. The code of third-party elements is not read, so it is not
+        /// changed.
         /// </summary>
         public bool CodeWasChanged(ICodeContainer codeContainer)
         {
+            if (codeContainer is ICodeElement element && element.IsThirdParty)
+                return false;
             if (!(Version(codeContainer, m_Older) is CodeElement older) || !(Version(codeContainer, m_Newer) is CodeElement newer))
                 return false;
             return !IL(older).SequenceEqual(IL(newer));

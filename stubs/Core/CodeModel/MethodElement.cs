@@ -180,10 +180,16 @@ namespace NDepend.Core.CodeModel
     {
         private readonly string m_Path;
 
-        internal SourceFile(string path)
+        /// <summary>
+        /// The path rebased; buildPath is the path before rebasing, which coverage files name.
+        /// </summary>
+        internal SourceFile(string path, string buildPath)
         {
             m_Path = path;
+            BuildPath = buildPath;
         }
+
+        internal string BuildPath { get; }
 
         public IAbsoluteFilePath FilePath => PathHelpers.IsValidAbsoluteFilePath(m_Path, out _) ? m_Path.ToAbsoluteFilePath() : null;
         public string FilePathString => m_Path;

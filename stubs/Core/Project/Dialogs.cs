@@ -80,7 +80,7 @@ namespace NDepend.Core.Project
                 return false;
             List<AnalysisResultRef> refs = AnalysisStore.Refs(project);
             for (int i = 0; i < refs.Count; i++)
-                Console.WriteLine((i + 1) + ". " + refs[i].Date.ToString("u"));
+                Console.WriteLine((i + 1) + ". " + refs[i].Date.ToUniversalTime().ToString("u"));
             if (int.TryParse(Ask("Analysis result of the " + which + " build (a number):"), out int number) && number >= 1 && number <= refs.Count)
                 result = refs[number - 1];
             return result != null;
