@@ -40,7 +40,7 @@ namespace NDepend.Core.Query
 
         /// <summary>
         /// Puts the group at the index, taking it from its parent first, this set included. A
-        /// negative index changes nothing.
+        /// negative index throws ArgumentOutOfRangeException before anything changes.
         /// </summary>
         public IGroupOfGroups MoveGroupToIndex(int index, IGroup groupToMove)
         {
@@ -127,7 +127,7 @@ namespace NDepend.Core.Query
 
         /// <summary>
         /// Puts the query at the index, taking it from its group first, this group included. A
-        /// negative index changes nothing.
+        /// negative index throws ArgumentOutOfRangeException before anything changes.
         /// </summary>
         public IGroup MoveQueryToIndex(int index, IQuery queryToMove)
         {
