@@ -146,6 +146,9 @@ namespace NDepend.Core.Query
             return invocation.Parent is MemberAccessExpressionSyntax access && access.Name.Identifier.ValueText == "AllowNoMatch";
         }
 
+        /// <summary>
+        /// A number, or a nullable number.
+        /// </summary>
         private static bool IsNumber(ITypeSymbol type)
         {
             if (type is INamedTypeSymbol named && named.ConstructedFrom.SpecialType == SpecialType.System_Nullable_T)
@@ -240,7 +243,7 @@ namespace NDepend.Core.Query
                 bool anonymous = query.RowType == null;
                 PropertyInfo[] properties = anonymous ? rowType.GetProperties() : new PropertyInfo[0];
                 Type[] columnTypes = anonymous ? properties.Select(p => p.PropertyType).ToArray() : new[] { rowType };
-                Type[] elementTypes = columnTypes.Select(t => t.IsInterface && t != typeof(IEnumerable) ? (t.Name == "IEnumerable`1" ? t : t.GetInterface("IEnumerable`1"))?.GetGenericArguments()[0] : null).ToArray();
+                Type[] elementTypes = columnTypes.Select(SequenceElementType).ToArray();
                 columnTypes = columnTypes.Select((t, i) => elementTypes[i] == null ? t : typeof(IEnumerable<>).MakeGenericType(elementTypes[i])).ToArray();
                 object Cell(object cell, int i) => cell == null || elementTypes[i] == null ? cell : Activator.CreateInstance(typeof(List<>).MakeGenericType(elementTypes[i]), cell);
                 if (rows.Count > 0)
@@ -262,6 +265,18 @@ namespace NDepend.Core.Query
             }
             result.IsARuleViolated = query.KindOfCodeQueryExpression == KindOfCodeQueryExpression.Rule && query.Header.IsViolated(count);
             return result;
+        }
+
+        /// <summary>
+        /// T for a sequence interface such as IEnumerable&lt;T&gt; or IOrderedEnumerable&lt;T&gt;, whose
+        /// value may still be unread; null for any other type.
+        /// </summary>
+        private static Type SequenceElementType(Type type)
+        {
+            if (!type.IsInterface)
+                return null;
+            Type sequence = type.IsGenericType && type.GetGenericTypeDefinition() == typeof(IEnumerable<>) ? type : type.GetInterface("IEnumerable`1");
+            return sequence?.GetGenericArguments()[0];
         }
 
         /// <summary>
