@@ -22,14 +22,13 @@ namespace ObveVio.Path
 
             if (collection1.Count != collection2.Count) return false;
 
-            HashSet<T> set2 = new HashSet<T>(collection2);
+            List<T> list2 = new List<T>(collection2);
             foreach (T p1 in collection1)
             {
-                if (!set2.Contains(p1))
-                    return false;
                 // Removing each match lets a path be used only once. So {a, a} against {a, b} is
-                // rejected: the second a finds nothing.
-                set2.Remove(p1);
+                // rejected: the second a finds nothing, while {a, a} against {a, a} is accepted.
+                if (!list2.Remove(p1))
+                    return false;
             }
             return true;
         }

@@ -12,6 +12,9 @@ namespace ObveVio.API.Tests
         {
             string output = TestConsole.Run("", () => Assert.Empty(new QueryableImpl<IType>(CodeQueryProvider.Instance).Where(t => t.IsPublic).ToList()));
             Assert.Contains("Where", output);
+            output = TestConsole.Run("", () => Assert.Empty(new QueryableImpl<IType>(CodeQueryProvider.Instance).Where(t => t.IsPublic && t.IsClass || t.IsAbstract).ToList()));
+            Assert.Contains(" AND ", output);
+            Assert.Contains(" OR ", output);
         }
 
         [Fact]

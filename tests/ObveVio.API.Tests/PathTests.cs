@@ -62,6 +62,7 @@ namespace ObveVio.API.Tests
             var a = new List<IAbsoluteFilePath> { "/a/x.dll".ToAbsoluteFilePath(), "/a/x.dll".ToAbsoluteFilePath() };
             var b = new List<IAbsoluteFilePath> { "/A/X.dll".ToAbsoluteFilePath(), "/b/y.dll".ToAbsoluteFilePath() };
             Assert.False(a.ContainsSamePathsThan(b));
+            Assert.True(a.ContainsSamePathsThan(new List<IAbsoluteFilePath> { a[1], a[0] }));
             Assert.True(b.ContainsSamePathsThan(new List<IAbsoluteFilePath> { b[1], b[0] }));
 
             var dirs = new List<IAbsoluteDirectoryPath> { "/src/a/b".ToAbsoluteDirectoryPath(), "/src/a/c".ToAbsoluteDirectoryPath(), "/src/a".ToAbsoluteDirectoryPath() };

@@ -69,14 +69,16 @@ namespace ObveVio.Reserved.Linq
 			AppendIndent();
 			m_Sb.Append( "(" );
 			Visit( b.Left );
-			// Only these eight operators render. Any other binary node throws
+			// Only these operators render, && and || as AND and OR. Any other binary node throws
 			// NotSupportedException after its left side is already in the buffer.
 			switch( b.NodeType )
 			{
 				case ExpressionType.And:
+				case ExpressionType.AndAlso:
 					m_Sb.Append( " AND " );
 					break;
 				case ExpressionType.Or:
+				case ExpressionType.OrElse:
 					m_Sb.Append( " OR " );
 					break;
 				case ExpressionType.Equal:
