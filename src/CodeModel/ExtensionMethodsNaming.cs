@@ -221,7 +221,7 @@ namespace ObveVio.CodeModel
             {
                 if (nameWildcardPattern == null)
                 {
-                    throw new ArgumentNullException(NAME_WILDCARD_PATTERS_MUST_NOT_CONTAINS_A_NULL_STRING);
+                    throw new ArgumentNullException(NAME_WILDCARD_PATTERNS_MUST_NOT_CONTAINS_A_NULL_STRING);
                 }
                 wildcardMatches.Add(s_ExtensionMethodsDelegatedImpl.BuildWildcardMatch(nameWildcardPattern));
             }
@@ -270,7 +270,7 @@ namespace ObveVio.CodeModel
             {
                 if (nameWildcardPattern == null)
                 {
-                    throw new ArgumentNullException(NAME_WILDCARD_PATTERS_MUST_NOT_CONTAINS_A_NULL_STRING);
+                    throw new ArgumentNullException(NAME_WILDCARD_PATTERNS_MUST_NOT_CONTAINS_A_NULL_STRING);
                 }
                 wildcardMatches.Add(s_ExtensionMethodsDelegatedImpl.BuildWildcardMatch(nameWildcardPattern));
             }
@@ -283,16 +283,16 @@ namespace ObveVio.CodeModel
 
                     // Set to true as soon as any pattern matches. The element is kept only if it
                     // stays false after every pattern has been tried.
-                    bool isNotInNameWildcardPatterns = false;
+                    bool isInNameWildcardPatterns = false;
                     for (int i = 0; i < wildcardMatchesCount; ++i)
                     {
                         if (wildcardMatches[i](codeElementName))
                         {
-                            isNotInNameWildcardPatterns = true;
+                            isInNameWildcardPatterns = true;
                             break;
                         }
                     }
-                    if (!isNotInNameWildcardPatterns)
+                    if (!isInNameWildcardPatterns)
                     {
                         results.Add(codeElement);
                     }
@@ -487,7 +487,7 @@ namespace ObveVio.CodeModel
             {
                 if (fullNameWildcardPattern == null)
                 {
-                    throw new ArgumentNullException(NAME_WILDCARD_PATTERS_MUST_NOT_CONTAINS_A_NULL_STRING);
+                    throw new ArgumentNullException(NAME_WILDCARD_PATTERNS_MUST_NOT_CONTAINS_A_NULL_STRING);
                 }
                 wildcardMatches.Add(s_ExtensionMethodsDelegatedImpl.BuildWildcardMatch(fullNameWildcardPattern));
             }
@@ -532,7 +532,7 @@ namespace ObveVio.CodeModel
             {
                 if (fullNameWildcardPattern == null)
                 {
-                    throw new ArgumentNullException(NAME_WILDCARD_PATTERS_MUST_NOT_CONTAINS_A_NULL_STRING);
+                    throw new ArgumentNullException(NAME_WILDCARD_PATTERNS_MUST_NOT_CONTAINS_A_NULL_STRING);
                 }
                 wildcardMatches.Add(s_ExtensionMethodsDelegatedImpl.BuildWildcardMatch(fullNameWildcardPattern));
             }
@@ -546,16 +546,16 @@ namespace ObveVio.CodeModel
 
                     // True once any pattern matches. Only members for which it stays false are
                     // kept.
-                    bool isNotInFullNameWildcardPatterns = false;
+                    bool isInFullNameWildcardPatterns = false;
                     for (int i = 0; i < wildcardMatchesCount; ++i)
                     {
                         if (wildcardMatches[i](memberFullName))
                         {
-                            isNotInFullNameWildcardPatterns = true;
+                            isInFullNameWildcardPatterns = true;
                             break;
                         }
                     }
-                    if (!isNotInFullNameWildcardPatterns)
+                    if (!isInFullNameWildcardPatterns)
                     {
                         results.Add(member);
                     }
@@ -613,14 +613,14 @@ namespace ObveVio.CodeModel
                 int namesLength = simpleNames.Length;
                 foreach (TSimpleNamed simpleNamed in seq)
                 {
-                    string simpleNamedSName = simpleNamed.SimpleName;
-                    bool isFound = simpleNamedSName == simpleName0;
+                    string simpleNamedSimpleName = simpleNamed.SimpleName;
+                    bool isFound = simpleNamedSimpleName == simpleName0;
 
                     // Ends at the first equal entry, so at most 1 + simpleNames.Length comparisons
                     // are made per element.
                     for (int i = 0; !isFound && i < namesLength; ++i)
                     {
-                        if (simpleNamedSName == simpleNames[i])
+                        if (simpleNamedSimpleName == simpleNames[i])
                         {
                             isFound = true;
                         }
@@ -661,12 +661,12 @@ namespace ObveVio.CodeModel
                 int namesLength = simpleNames.Length;
                 foreach (TSimpleNamed simpleNamed in seq)
                 {
-                    string simpleNamedSName = simpleNamed.SimpleName;
-                    bool isFound = simpleNamedSName == simpleName0;
+                    string simpleNamedSimpleName = simpleNamed.SimpleName;
+                    bool isFound = simpleNamedSimpleName == simpleName0;
 
                     for (int i = 0; !isFound && i < namesLength; ++i)
                     {
-                        if (simpleNamedSName == simpleNames[i])
+                        if (simpleNamedSimpleName == simpleNames[i])
                         {
                             isFound = true;
                         }
@@ -748,7 +748,7 @@ namespace ObveVio.CodeModel
             {
                 if (simpleNameWildcardPattern == null)
                 {
-                    throw new ArgumentNullException(NAME_WILDCARD_PATTERS_MUST_NOT_CONTAINS_A_NULL_STRING);
+                    throw new ArgumentNullException(NAME_WILDCARD_PATTERNS_MUST_NOT_CONTAINS_A_NULL_STRING);
                 }
                 wildcardMatches.Add(s_ExtensionMethodsDelegatedImpl.BuildWildcardMatch(simpleNameWildcardPattern));
             }
@@ -791,7 +791,7 @@ namespace ObveVio.CodeModel
             {
                 if (simpleNameWildcardPattern == null)
                 {
-                    throw new ArgumentNullException(NAME_WILDCARD_PATTERS_MUST_NOT_CONTAINS_A_NULL_STRING);
+                    throw new ArgumentNullException(NAME_WILDCARD_PATTERNS_MUST_NOT_CONTAINS_A_NULL_STRING);
                 }
                 wildcardMatches.Add(s_ExtensionMethodsDelegatedImpl.BuildWildcardMatch(simpleNameWildcardPattern));
             }
@@ -804,16 +804,16 @@ namespace ObveVio.CodeModel
 
                     // Becomes true when any pattern matches. The element is kept only if it stays
                     // false.
-                    bool isNotInSimpleNameWildcardPatterns = false;
+                    bool isInSimpleNameWildcardPatterns = false;
                     for (int i = 0; i < wildcardMatchesCount; ++i)
                     {
                         if (wildcardMatches[i](simpleNamedSimpleName))
                         {
-                            isNotInSimpleNameWildcardPatterns = true;
+                            isInSimpleNameWildcardPatterns = true;
                             break;
                         }
                     }
-                    if (!isNotInSimpleNameWildcardPatterns)
+                    if (!isInSimpleNameWildcardPatterns)
                     {
                         results.Add(simpleNamed);
                     }
@@ -830,17 +830,9 @@ namespace ObveVio.CodeModel
         /// </summary>
         private static HashSet<string> FillHashSet(string str0, params string[] strs)
         {
-            HashSet<string> results 
-                = new HashSet<string>() { str0 };
-            int strsLength;
-            int index;
-            string str;
-            for ( 
-                strsLength = strs.Length, index = 0
-                ; index < strsLength; ++index
-            )
+            HashSet<string> results = new HashSet<string>() { str0 };
+            foreach (string str in strs)
             {
-                str = strs[index];
                 if (str != null)
                 {
                     results.Add(str);
@@ -868,7 +860,7 @@ namespace ObveVio.CodeModel
         /// <summary>
         /// Passed to ArgumentNullException whenever a wildcard pattern list holds a null entry.
         /// </summary>
-        const string NAME_WILDCARD_PATTERS_MUST_NOT_CONTAINS_A_NULL_STRING
+        const string NAME_WILDCARD_PATTERNS_MUST_NOT_CONTAINS_A_NULL_STRING
             = "Don't allow null wildcard patterns string";
 
         const int SEVERAL_STRING_THRESHOLD_FOR_HASHSET = 7;
