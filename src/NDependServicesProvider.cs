@@ -61,8 +61,8 @@ namespace ObveVio
             // Initializer types are found by full-name strings. Renaming one in its assembly
             // breaks this lookup at run time, not at build time.
             Type apiInitializerClass = obveVioPlatformJavaAssembly.GetType("ObveVio.Platform.HigherLevel.APIInitializerImplPlatformDotNet");
-            IAPIInitializerPlatformDotNet apiInitializerPatformDotNet = Activator.CreateInstance(apiInitializerClass) as IAPIInitializerPlatformDotNet;
-            apiInitializerPatformDotNet.InitJava();
+            IAPIInitializerPlatformDotNet apiInitializerPlatformDotNet = Activator.CreateInstance(apiInitializerClass) as IAPIInitializerPlatformDotNet;
+            apiInitializerPlatformDotNet.InitJava();
             #endregion
 
             #region NDepend.Analysis

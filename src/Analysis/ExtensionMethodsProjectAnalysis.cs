@@ -149,8 +149,7 @@ namespace ObveVio.Analysis
             // report. s_ProjectManager has to be set by this point, or this call throws
             // NullReferenceException.
             var project = s_ProjectManager.CreateTemporaryProject(applicationAssembliesPath, TemporaryProjectMode.Temporary);
-            var analysisResult = project.RunAnalysis();
-            return analysisResult;
+            return project.RunAnalysis();
         }
 
         /// <summary>

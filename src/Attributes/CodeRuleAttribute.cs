@@ -37,7 +37,7 @@ namespace ObveVio.Attributes {
         public CodeRuleAttribute(string codeRuleString) {
             // The stored string can differ from the argument, because "IsCalling" and "IsCalledBy"
             // are rewritten. A null argument throws NullReferenceException in Contains.
-            this.m_CodeRuleString = Attributes.CodeRuleAttribute.EnsureCompatibilityWithCQL1_0(codeRuleString);
+            this.m_CodeRuleString = EnsureCompatibilityWithCQL1_0(codeRuleString);
         }
 
         #region Properties
@@ -98,7 +98,7 @@ namespace ObveVio.Attributes {
 
         internal string ToXml() {
 
-            string queryStringFormattedForXml = Attributes.CodeRuleAttribute.GetQueryStringXmlFormatted(m_CodeRuleString);
+            string queryStringFormattedForXml = GetQueryStringXmlFormatted(m_CodeRuleString);
             return GetXml(queryStringFormattedForXml);
         }
         

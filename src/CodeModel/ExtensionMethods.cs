@@ -47,8 +47,7 @@ namespace ObveVio.CodeModel
                                                                      where TCodeElement : class, ICodeElement
       {
          APIInitializer.EnsureAPIInitialized();
-         IEnumerable<TCodeElement> distinctCodeElements = codeElements.Distinct();
-         HashSet<TCodeElement> codeElementsHashset = new HashSet<TCodeElement>( distinctCodeElements );
+         HashSet<TCodeElement> codeElementsHashset = new HashSet<TCodeElement>( codeElements );
          return ContainsSameCodeElementsThan( codeElementsHashset, otherCodeElements );
       }
 

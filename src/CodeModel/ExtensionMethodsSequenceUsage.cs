@@ -323,10 +323,10 @@ namespace ObveVio.CodeModel
 			APIInitializer.EnsureAPIInitialized();
 			
 			// Built as a HashSet so that the intersection can test each type in constant time.
-			var typesThatImplementOtherInterface = @interface.TypesThatImplementMe.ToHashSet();
+			var typesThatImplementInterface = @interface.TypesThatImplementMe.ToHashSet();
 			// The set of implementers is built right away, but the filtering is done by
 			// ExtensionMethodsSet.Intersect, so ordering and laziness follow that helper.
-			return ExtensionMethodsSet.Intersect(typesThatImplementOtherInterface, types);
+			return ExtensionMethodsSet.Intersect(typesThatImplementInterface, types);
 		}
 
 		///<summary>Queries any types in <paramref name="types"/> that implement any types in <paramref name="interfaces"/>.</summary>

@@ -403,7 +403,7 @@ namespace ObveVio.CodeModel
 
 		/// <summary>
 		/// Kept abstract rather than throwing, so the annotation check is the subclass's own,
-		/// unlike IAttributeTargetContract where it throws.
+		/// unlike IAnnotationTargetContract where it throws.
 		/// </summary>
 		public abstract bool HasAnnotation(IType annotationClass);
 
@@ -626,7 +626,7 @@ namespace ObveVio.CodeModel
 	/// HasAnnotation throws for any type, null included. Only the ICodeElement members are left for
 	/// subclasses.
 	/// </summary>
-	internal abstract class IAttributeTargetContract : IAnnotationTarget
+	internal abstract class IAnnotationTargetContract : IAnnotationTarget
 	{
 		#region IAnnotationTarget Membres
 

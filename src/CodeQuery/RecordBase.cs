@@ -82,11 +82,11 @@ namespace ObveVio.CodeQuery
             // Arity runs from 1 to MAX_ARITY, so every table index subtracts one.
             for(int arity=1; arity <= MAX_ARITY; arity++)
             {
-                Type annotationType = RecordTypes[arity - 1];
+                Type recordType = RecordTypes[arity - 1];
 
                 // Get metadata token for constructor:
                 
-                var ctors = annotationType.GetConstructors(BindingFlags.Instance | BindingFlags.NonPublic);
+                var ctors = recordType.GetConstructors(BindingFlags.Instance | BindingFlags.NonPublic);
                 // This assumes each Record type declares a non-public instance constructor. With
                 // none, ctors[0] throws IndexOutOfRangeException.
                 ConstructorInfo ctorInfo = ctors[0];
@@ -103,7 +103,7 @@ namespace ObveVio.CodeQuery
                     // GetField without binding flags finds only public fields, so m_P0 through
                     // m_P(arity - 1) must be public. A missing or renamed field returns null and
                     // throws NullReferenceException on the next line.
-                    FieldInfo fieldInfo = annotationType.GetField("m_P" + fieldIndex);
+                    FieldInfo fieldInfo = recordType.GetField("m_P" + fieldIndex);
                     fieldsMetadatoken[fieldIndex] = fieldInfo.MetadataToken;
                 }
             }

@@ -68,7 +68,7 @@ namespace ObveVio.Path
                     return false;
 
             List<string[]> dirSplitLists = new List<string[]>();
-            int minSplitLenght = int.MaxValue;
+            int minSplitLength = int.MaxValue;
             // All the paths are on the same drive, so they share its separator.
             char separator = dFirst.Drive.Letter == '/' ? '/' : '\\';
 
@@ -77,15 +77,15 @@ namespace ObveVio.Path
                 // Splitting C:\a\b and C:\a\c gives [C:, a, b] and [C:, a, c], /a/b and /a/c give
                 // [, a, b] and [, a, c]. The shared prefix is then C:\a or /a.
                 string[] dirSplit = dir.ToString().Split(separator);
-                if (dirSplit.Length < minSplitLenght)
-                    minSplitLenght = dirSplit.Length;
+                if (dirSplit.Length < minSplitLength)
+                    minSplitLength = dirSplit.Length;
                 dirSplitLists.Add(dirSplit);
             }
 
             String sharedDirPath = string.Empty;
-            // Only the first minSplitLenght segments are compared. A path that is a prefix of all
+            // Only the first minSplitLength segments are compared. A path that is a prefix of all
             // the others, such as C:\a against C:\a\b, is itself the result.
-            for (int iCurrLevel = 0; iCurrLevel < minSplitLenght; iCurrLevel++)
+            for (int iCurrLevel = 0; iCurrLevel < minSplitLength; iCurrLevel++)
             {
                 String currLevelSplit = dirSplitLists[0][iCurrLevel];
                 foreach (string[] arr in dirSplitLists)
